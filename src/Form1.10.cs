@@ -11,7 +11,6 @@ namespace dalrimex
 {
     public partial class Form1 : Form
     {
-        private ComboBox comboBox4;
 
         private void button135_Click(object sender, EventArgs e)
         {

@@ -19,20 +19,6 @@ namespace dalrimex
         /// One static port is shared by every exchange; each handler clears its buffers and waits
         /// for its own reply before returning.
         /// </summary>
-        public static System.IO.Ports.SerialPort rs232_njy = new System.IO.Ports.SerialPort(); 
-        private System.Windows.Forms.Timer timer_pcb;
-         private System.Windows.Forms.Timer timer_bms;
-        private System.Windows.Forms.Timer timer_data;
-        private System.Windows.Forms.Timer timer_start;
-        private System.Windows.Forms.Timer timer_cs;
-        private System.Windows.Forms.CheckBox checkBox4;
-        private System.Windows.Forms.ComboBox comboBox4;
-         private System.Windows.Forms.ComboBox comboBox3;
-        private System.Windows.Forms.ComboBox comboBox10;
-        private string send_id;
-        private string recieve_id;
-        private byte baotou;
-         private System.Windows.Forms.Label label98;
 
         private int save_flog;
 
@@ -43,7 +29,6 @@ namespace dalrimex
         /// <summary>
         /// Zero means the port is not usable and every send handler returns at once.
         /// </summary>
-        private static int com_njy;
         private void button197_Click(object sender, EventArgs e)
         {
             label98.Text = "";
@@ -895,6 +880,5 @@ namespace dalrimex
         /// yuyan_cn picks the language of the port-error message only; all other messages follow
         /// the text of comboBox3.
         /// </summary>
-        public    static int yuyan_cn;
     }
 }

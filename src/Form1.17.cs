@@ -415,7 +415,7 @@ namespace dalrimex
             fail_fd = 0;
             lab_tt2.Text = "";
             // Resets the read-progress state so the read sequence starts from the first entry.
-            read_bhcs_flog = 0;
+            readbhcs_flog = 0;
 
             // Each prot_read entry gives the register number read for that slot. The slot order is
             // the order used by the read routine and by prot_name below.

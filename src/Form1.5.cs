@@ -16,35 +16,21 @@ namespace dalrimex
         /// request so that stale bytes are not read as the reply.
         /// </summary>
         public static SerialPort rs232_njy = new SerialPort();
-        private CheckBox checkBox4;
         
         private CheckBox checkBox3;
-        private ComboBox comboBox4;
-        private ComboBox comboBox3;
         
-        private ComboBox comboBox10;
-        private Label label98;
-        private System.Windows.Forms.Timer timer_pcb;
-        private System.Windows.Forms.Timer timer_bms;
-        private System.Windows.Forms.Timer timer_data;
         private System.Windows.Forms.Timer timer_start;
         private System.Windows.Forms.Timer timer_cs;
 
 
 
         private Label label9;
-        private Label label112;
         private Label label100;
 
         private TextBox textBox26;
-        private System.Windows.Forms.Timer timer_datetime;
 
-        private string send_id;       //串口通讯--发送ID
-        private string recieve_id;  //串口通讯--接收ID
         
 
-        private byte baotou;
-        private int settime_flog;
 
         private CheckBox check_lock3;
         private CheckBox check_lock2;

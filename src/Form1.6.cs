@@ -17,21 +17,6 @@ namespace dalrimex
 {
     public partial class Form1 : Form
     {
-        string send_id;
-        string recieve_id;
-        byte baotou;
-        public static SerialPort rs232_njy = new SerialPort();
-        static int com_njy = 0;
-        private System.Windows.Forms.CheckBox checkBox4;
-        private System.Windows.Forms.ComboBox comboBox4;
-        private System.Windows.Forms.ComboBox comboBox3;
-        private System.Windows.Forms.ComboBox comboBox10;
-        private System.Windows.Forms.Label label98;
-        private System.Windows.Forms.Timer timer_pcb;
-        private System.Windows.Forms.Timer timer_bms;
-        private System.Windows.Forms.Timer timer_data;
-        private System.Windows.Forms.Timer timer_start;
-        private System.Windows.Forms.Timer timer_cs;
         private System.Windows.Forms.NumericUpDown numericUpDown38;
         private System.Windows.Forms.ComboBox comboBox11;
         private System.Windows.Forms.TextBox textBox35;

@@ -15,23 +15,11 @@ namespace dalrimex
 {
     public partial class Form1 : System.Windows.Forms.Form
     {
-        public static System.IO.Ports.SerialPort rs232_njy;
-        private System.Windows.Forms.CheckBox checkBox4;
-        private System.Windows.Forms.CheckBox checkBox3;
-        private ComboBox comboBox4;
         private ComboBox comboBox5;
         private ComboBox comboBox8;
         private ComboBox comboBox2;
-        private ComboBox comboBox3;
         private Label label36;
-        private ComboBox comboBox10;
-        private Label label98;
         private TextBox textBox2;
-        private System.Windows.Forms.Timer timer_pcb;
-        private System.Windows.Forms.Timer timer_bms;
-        private System.Windows.Forms.Timer timer_data;
-        private System.Windows.Forms.Timer timer_start;
-        private System.Windows.Forms.Timer timer_cs;
         string send_id = "";
         string recieve_id = "";
         int[] read_t = new int[20];
@@ -43,12 +31,10 @@ namespace dalrimex
         private PictureBox pictureBox14;
         private Button button167;
         private Button button168;
-        private System.Windows.Forms.Timer timer_pack;
         private Label label143;
         private NumericUpDown numericUpDown11;
         private NumericUpDown numericUpDown8;
         private Button but_tt3;
-        static int com_njy = 0;
 
         #region NJY BMS格式发送
        

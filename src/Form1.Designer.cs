@@ -2,7 +2,6 @@ namespace dalrimex
 {
     public partial class Form1 : System.Windows.Forms.Form
     {
-        public static System.IO.Ports.SerialPort rs232_njy;
         private System.Windows.Forms.TabControl tabControl1;
         private System.Windows.Forms.TabPage tabPage1;
         private System.Windows.Forms.CheckBox checkBox4;
@@ -44,16 +43,11 @@ namespace dalrimex
         private System.Windows.Forms.Timer timer_Save2;
 
         #region 变量声明
-        private string send_id;
-        private string recieve_id;
-        private int[] read_t;
-        private byte baotou;
         private int sj_js_2;
         private int jz_n;
         private int readbhcs_flog;
         private int readgjcs_flog;
         private int settime_flog;
-        private static int com_njy;
         #endregion
 
         #region 存储功能

@@ -1,0 +1,1 @@
+namespace dalrimex { static class Program { [System.STAThread] static void Main() { } } }
