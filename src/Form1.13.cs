@@ -451,7 +451,7 @@ namespace dalrimex
 
                     if (data_mb[2] == '<' || data_mb[1] == '<' || data_mb[0] == '<')
                     {
-                        if (comboBox3.Text.Trim() == "English") label98.Text = "Read PCB Info OK";
+                        if (comboBox3.Text.Trim() == "English") label98.Text = "Lower computer reset initialization OK";
                         else label98.Text = "下位机复位初始化OK4";
                         pictureBox8.Image = global::dalrimex.Properties.Resources.green;
                         button114_Click(sender, e);
@@ -990,7 +990,7 @@ namespace dalrimex
                         }
 
 
-                        if (data_mb[2] == 0x39)
+                        if (data_mb[2] == buff[2])
                         {
                             if (comboBox3.Text.Trim() == "English")
                                 label98.Text = "Read Sound/light alarms OK";
@@ -1110,7 +1110,7 @@ namespace dalrimex
             {
 
                 if (comboBox3.Text.Trim() == "English")
-                    label98.Text = "Read Temp Protect Count Failed";
+                    label98.Text = "Read Nominal Capacity Failed";
                 else label98.Text = "读取标称容量失败";
 
 
@@ -1190,7 +1190,7 @@ namespace dalrimex
                         if (data_mb[2] == 0xDB)
                         {
                             if (comboBox3.Text.Trim() == "English")
-                                label98.Text = "Read Temp Protect Count OK";
+                                label98.Text = "Read Nominal Capacity OK";
                             else label98.Text = "读取标称容量成功";
 
                         }

@@ -521,5 +521,80 @@ namespace dalrimex
             // The read starts only after prot_read and prot_name are fully filled.
             baohcs_read();
         }
+
+        /// <summary>
+        /// 读取保护参数：从 readbhcs_flog 起逐个读取有寄存器号的参数（0xFF 寄存器读），
+        /// 结果或失败逐行写入 rich_tt1，失败数记入 fail_fd，汇总显示在 lab_tt2。
+        /// Reads the protection parameters slot by slot from readbhcs_flog with the 0xFF register
+        /// read; each result or failure is a line in rich_tt1, failures are counted in fail_fd and
+        /// lab_tt2 gives the totals.
+        /// </summary>
+        private void baohcs_read()
+        {
+            string time = "(" + System.DateTime.Now.Year.ToString("0000") + "-" + System.DateTime.Now.Month.ToString("00") + "-" + System.DateTime.Now.Day.ToString("00") + " " + System.DateTime.Now.Hour.ToString("00") + ":" + System.DateTime.Now.Minute.ToString("00") + ":" + System.DateTime.Now.Second.ToString("00") + ")";
+            bool english = comboBox3.Text.Trim() == "English";
+            if (com_njy == 0) return;
+
+            int count = 0;
+            for (; readbhcs_flog < 60; readbhcs_flog++)
+            {
+                int k = readbhcs_flog;
+                if (prot_read[k] == 0)
+                    continue;
+                count++;
+                byte[] buf_pcb = new byte[7];
+                buf_pcb[0] = baotou;
+                buf_pcb[1] = (byte)Convert.ToInt16(comboBox10.Text.Trim());
+                buf_pcb[2] = 0xFF;
+                buf_pcb[3] = 0x01;
+                buf_pcb[4] = (byte)prot_read[k];
+                buf_pcb[5] = check(buf_pcb, 5);
+                buf_pcb[6] = 0x0D;
+                try
+                {
+                    rs232_njy.DiscardInBuffer();
+                    send_id = "";
+                    for (int i = 0; i < 7; i++)
+                        send_id = send_id + buf_pcb[i].ToString("X2") + " ";
+                    if (checkBox4.Checked)
+                    {
+                        Logsend("TX" + time + "，Sent【7】Bytes\r\n");
+                        Logsend(comboBox4.Text + ":" + send_id + "\r\n");
+                    }
+                    rs232_njy.Write(buf_pcb, 0, 7);
+                    System.Threading.Thread.Sleep(450);
+
+                    int num = rs232_njy.BytesToRead;
+                    if (num < 5)
+                    {
+                        fail_fd++;
+                        rich_tt1.AppendText(prot_name[k] + (english ? " Read failed" : " 读取失败") + "\r\n");
+                        if (checkBox4.Checked)
+                            Logrecieve("RX" + time + "，Recieve【0】Bytes\r\n\r\n\r\n");
+                        continue;
+                    }
+                    byte[] m_rx_data = new byte[300];
+                    num = rs232_njy.Read(m_rx_data, 0, 300);
+                    recieve_id = "";
+                    for (int i = 0; i < num; i++)
+                        recieve_id = recieve_id + m_rx_data[i].ToString("X2") + " ";
+                    if (checkBox4.Checked)
+                    {
+                        Logrecieve("RX" + time + "，Recieve【" + num + "】Bytes\r\n");
+                        Logrecieve(recieve_id + "\r\n\r\n\r\n");
+                    }
+                    rich_tt1.AppendText(prot_name[k] + "：" + (m_rx_data[7] * 256 + m_rx_data[8]) + "\r\n");
+                }
+                catch
+                {
+                    fail_fd++;
+                    rich_tt1.AppendText(prot_name[k] + (english ? " Read failed" : " 读取失败") + "\r\n");
+                }
+            }
+            if (english)
+                lab_tt2.Text = "Read " + count + " parameters, " + fail_fd + " failed";
+            else
+                lab_tt2.Text = "共读取" + count + "个参数，失败" + fail_fd + "个";
+        }
     }
 }

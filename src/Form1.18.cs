@@ -852,5 +852,22 @@ namespace dalrimex
                 else MessageBox.Show("通讯有误！请检查通讯线路。", "提示信息");
             }
         }
+
+        /// <summary>
+        /// 并机：按读到的电池数量 N 使能 but_pc0..but_pc(N-1)，其余禁用。
+        /// Enables the pack buttons but_pc0 .. but_pc(N-1) for the N packs read and disables the rest.
+        /// </summary>
+        private void button22_Click(object sender, EventArgs e)
+        {
+            int n;
+            if (!int.TryParse(text_bj1.Text.Trim(), out n))
+                return;
+            for (int i = 0; i < 32; i++)
+            {
+                Control[] pc = this.Controls.Find("but_pc" + i, true);
+                if (pc.Length > 0)
+                    pc[0].Enabled = i < n;
+            }
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.IO.Ports;
 using System.Windows.Forms;
 using System.Threading;
@@ -225,6 +226,21 @@ namespace dalrimex
         }
 
         /// <summary>
+        /// ASCII 帧校验：buf[1..last] 之和取 16 位补码，与回复的校验方法相同。
+        /// The checksum of the ASCII frames: the two's complement of the 16-bit sum of buf[1..last]
+        /// (everything after '~'), as the reply checks compute it.
+        /// </summary>
+        private int getcrc16checkcode(byte[] buf, int last) //校验
+        {
+            int sum = 0;
+            for (int i = 1; i <= last; i++)
+            {
+                sum += buf[i];
+            }
+            return (0x10000 - (sum & 0xFFFF)) & 0xFFFF;
+        }
+
+        /// <summary>
         /// This sends a 9-byte protection-parameter frame and retries by calling itself. cs_9 is
         /// the attempt count: below 5 a missing reply triggers another attempt, and from 5 up the
         /// method gives up. The value in cs_9 is shown in the failure text.
@@ -438,6 +454,124 @@ namespace dalrimex
             if (button93.Text == "打开串口" || button93.Text =="open")
             { button93_Click(sender, e); }
           
+        }
+
+        /// <summary>
+        /// 打开/关闭串口。Opens the port chosen in comboBox4 (9600 8N1) when it is closed and closes it
+        /// when it is open; the caption tells the callers which state the port is in. Opening starts
+        /// the identification poll timer_pack → timer_bms → timer_cap.
+        /// </summary>
+        private void button93_Click(object sender, EventArgs e)
+        {
+            if (rs232_njy.IsOpen)
+            {
+                rs232_njy.Close();
+                com_njy = 0;
+                if (comboBox3.Text.Trim() == "English")
+                    button93.Text = "open";
+                else
+                    button93.Text = "打开串口";
+                return;
+            }
+            try
+            {
+                rs232_njy.PortName = comboBox4.Text.Trim();
+                rs232_njy.BaudRate = 9600;
+                rs232_njy.DataBits = 8;
+                rs232_njy.Parity = Parity.None;
+                rs232_njy.StopBits = StopBits.One;
+                rs232_njy.Open();
+            }
+            catch
+            {
+                com_njy = 0;
+                if (comboBox3.Text.Trim() == "English")
+                    label98.Text = "Failed to open serial port " + comboBox4.Text;
+                else
+                    label98.Text = "串口" + comboBox4.Text + "打开失败";
+                return;
+            }
+            com_njy = 1;
+            if (comboBox3.Text.Trim() == "English")
+                button93.Text = "close";
+            else
+                button93.Text = "关闭串口";
+
+            for (int i = 0; i < 8; i++)
+                read_t[i] = 0;
+            timer_pack.Enabled = true;
+        }
+
+        /// <summary>
+        /// 保存日志文件：发送与接收的内容按顺序追加到程序目录下的通讯日志。
+        /// The log file: what is sent and received is appended, in order, to the communication log in
+        /// the program folder.
+        /// </summary>
+        private void Logsend(string str)
+        {
+            File.AppendAllText(Application.StartupPath + "\\通讯日志.txt", str);
+        }
+
+        private void Logrecieve(string str)
+        {
+            File.AppendAllText(Application.StartupPath + "\\通讯日志.txt", str);
+        }
+
+        /// <summary>
+        /// 单体电压校准：发送 id 中的校准帧（十六进制文本），结果追加到 richTextBox5。
+        /// Cell calibration: sends the frame given as hex text in id and appends the result to
+        /// richTextBox5.
+        /// </summary>
+        private void jiaozhuncs_write(string id, string ming)
+        {
+            string time = "(" + System.DateTime.Now.Year.ToString("0000") + "-" + System.DateTime.Now.Month.ToString("00") + "-" + System.DateTime.Now.Day.ToString("00") + " " + System.DateTime.Now.Hour.ToString("00") + ":" + System.DateTime.Now.Minute.ToString("00") + ":" + System.DateTime.Now.Second.ToString("00") + ")";
+
+            if (com_njy == 0) { return; }
+
+            string[] hex = id.Trim().Split(' ');
+            byte[] buf_pcb = new byte[hex.Length];
+            for (int i = 0; i < hex.Length; i++)
+                buf_pcb[i] = Convert.ToByte(hex[i], 16);
+
+            string ok = "成功", fail = "失败";
+            if (comboBox3.Text.Trim() == "English")
+            {
+                ok = " OK";
+                fail = " Failed";
+            }
+            try
+            {
+                rs232_njy.DiscardInBuffer();
+                rs232_njy.DiscardOutBuffer();
+                if (checkBox4.Checked)
+                {
+                    Logsend("TX" + time + "，Sent【" + buf_pcb.Length + "】Bytes\r\n");
+                    Logsend(comboBox4.Text + ":" + id + "\r\n");
+                }
+                rs232_njy.Write(buf_pcb, 0, buf_pcb.Length);
+
+                Thread.Sleep(200);
+                int length = rs232_njy.BytesToRead;
+                byte[] recieve_buf_njy = new byte[300];
+                if (length > 0)
+                    length = rs232_njy.Read(recieve_buf_njy, 0, 300);
+                recieve_id = "";
+                for (int i = 0; i < length; i++)
+                    recieve_id = recieve_id + recieve_buf_njy[i].ToString("X2") + " ";
+                if (checkBox4.Checked)
+                {
+                    Logrecieve("RX" + time + "，Recieve【" + length + "】Bytes\r\n");
+                    Logrecieve(recieve_id + "\r\n\r\n\r\n");
+                }
+                if (length >= 5 && recieve_buf_njy[2] == 0xD6 && recieve_buf_njy[4] == 0x00)
+                    richTextBox5.AppendText(ming + ok + "\r\n");
+                else
+                    richTextBox5.AppendText(ming + fail + "\r\n");
+            }
+            catch
+            {
+                richTextBox5.AppendText(ming + fail + "\r\n");
+            }
         }
 
         private void numericUpDown12_ValueChanged(object sender, EventArgs e)

@@ -378,7 +378,7 @@ namespace dalrimex
                         if (Recieve_data[2] == 0x30)//读到0X30成功
                         {
                             if (comboBox3.Text.Trim() == "English")
-                                label98.Text = "Read PCB Info OK";
+                                label98.Text = "Upgrade unlock OK";
                             else
                                 label98.Text = "升级解锁OK";
                             pictureBox10.Image = Resources.green;
@@ -387,7 +387,10 @@ namespace dalrimex
                         }
                         else
                         {
-                            label98.Text = "升级解锁失败";
+                            if (comboBox3.Text.Trim() == "English")
+                                label98.Text = "Upgrade unlock failed";
+                            else
+                                label98.Text = "升级解锁失败";
                             pictureBox10.Image = Resources.red;
                         }
                         return;
@@ -671,6 +674,7 @@ namespace dalrimex
                         label98.Text = "升级第" + (start_sj + 1).ToString() + "失败";
                     
                     pictureBox11.Image = Resources.red;
+                    timer_sj.Enabled = true;//失败则重发该帧
                 }
 
             }
@@ -682,6 +686,88 @@ namespace dalrimex
                     label98.Text = "请确认USB通讯线是否正常";
                 timer_sj.Enabled = false;
             }
+        }
+
+        /// <summary>
+        /// 导入bin文件：读入升级镜像，按 1024 字节分帧（不足部分及多出的一帧以 0xFF 填充），
+        /// 并算出每帧的 CRC-16/MODBUS，帧 k 的 CRC 放在 crc16_all[k + 1]。
+        /// Loads the upgrade image: 1024-byte frames, padded with 0xFF to whole frames plus one
+        /// spare frame, and the CRC-16/MODBUS of frame k in crc16_all[k + 1].
+        /// </summary>
+        private void button110_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog dlg = new OpenFileDialog();
+            dlg.Filter = "bin文件(*.bin)|*.bin|所有文件(*.*)|*.*";
+            if (dlg.ShowDialog() != DialogResult.OK)
+                return;
+            byte[] image = File.ReadAllBytes(dlg.FileName);
+            file_len_sj = image.Length;
+            zongbao = (file_len_sj + 1023) / 1024;
+            binbuf_sj = new byte[(zongbao + 1) * 1024];
+            for (int i = 0; i < binbuf_sj.Length; i++)
+                binbuf_sj[i] = 0xFF;
+            memcpy(binbuf_sj, 0, image, 0, file_len_sj);
+            crc16_all = new int[zongbao + 2];
+            for (int k = 0; k <= zongbao; k++)
+            {
+                int crc = 0xFFFF;
+                for (int i = k * 1024; i < k * 1024 + 1024; i++)
+                {
+                    crc ^= binbuf_sj[i];
+                    for (int j = 0; j < 8; j++)
+                        crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xA001 : crc >> 1;
+                }
+                crc16_all[k + 1] = crc;
+            }
+            if (comboBox3.Text.Trim() == "English")
+                label98.Text = Path.GetFileName(dlg.FileName) + ": " + file_len_sj + " Bytes, " + zongbao + " Frames";
+            else
+                label98.Text = Path.GetFileName(dlg.FileName) + "：" + file_len_sj + "字节，共" + zongbao + "帧";
+        }
+
+        private void memcpy(byte[] dst, int dstOffset, byte[] src, int srcOffset, int count)
+        {
+            Array.Copy(src, srcOffset, dst, dstOffset, count);
+        }
+
+        /// <summary>
+        /// 开始升级：复位 → 握手 → 解锁 → 传输。Starts the upgrade chain with the reset frame.
+        /// </summary>
+        private void button108_Click(object sender, EventArgs e)
+        {
+            if (zongbao == 0)
+            {
+                if (comboBox3.Text.Trim() == "English")
+                    System.Windows.Forms.MessageBox.Show("Please import the bin file to upgrade first", "Tips");
+                else
+                    System.Windows.Forms.MessageBox.Show("请先导入要升级的bin文件", "提示信息");
+                return;
+            }
+            sj_flog = 0;
+            pictureBox8.Image = Resources.gray;
+            label44.Text = "";
+            label45.Text = "";
+            timer_sj_start.Enabled = true;
+        }
+
+        //BMS复位：升级显示与计数清零
+        private void button109_Click(object sender, EventArgs e)
+        {
+            start_sj = 0;
+            progressBar3.Value = 0;
+            label117.Text = "0 %";
+            pictureBox9.Image = Resources.gray;
+            pictureBox10.Image = Resources.gray;
+            pictureBox11.Image = Resources.gray;
+        }
+
+        //发送升级数据
+        private void button112_Click(object sender, EventArgs e)
+        {
+            sj_flog = 1;
+            start_sj = 0;
+            timer_sj.Interval = 110;
+            timer_sj.Enabled = true;
         }
 
         private void button97_Click(object sender, EventArgs e)

@@ -208,9 +208,9 @@ namespace dalrimex
                 double shoudong1 = 0.0;
                 try
                 {
-                    // The entry is scaled by 1, so the whole number itself is sent. Math.Round
-                    // rounds halves to even, for example 2.5 gives 2.
-                    shoudong1 = Convert.ToDouble(textBox8.Text.Trim()) * 1; ;
+                    // The entry is scaled by 100, as the read divides by 100: 1.00 is sent as 100.
+                    // Math.Round rounds halves to even, for example 2.5 gives 2.
+                    shoudong1 = Convert.ToDouble(textBox8.Text.Trim()) * 100; ;
                     shoudong1 = Math.Round(shoudong1);
 
                 }
@@ -711,20 +711,20 @@ namespace dalrimex
         }
 
         /// <summary>
-        /// Turning heating on reuses the handler of button134, then confirms with a message box.
+        /// Turning heating on reuses the handler of button138, then confirms with a message box.
         /// </summary>
         private void button4_Click(object sender, EventArgs e)     //打开加热
         {
-            button134_Click(sender, e);
+            button138_Click(sender, e);
             MessageBox.Show("Open");
         }
 
         /// <summary>
-        /// Turning heating off reuses the handler of button133, then confirms with a message box.
+        /// Turning heating off reuses the handler of button137, then confirms with a message box.
         /// </summary>
         private void button3_Click(object sender, EventArgs e)     //关闭加热
         {
-            button133_Click(sender, e);
+            button137_Click(sender, e);
             MessageBox.Show("Close");
         }
 

@@ -579,6 +579,77 @@ namespace dalrimex
 
         }
 
+        /// <summary>
+        /// 设置BMS时间：把电脑时间写入BMS（命令 0x46，读取为 0x45）。
+        /// Writes the PC clock to the BMS with command 0x46, the write partner of the 0x45 read.
+        /// </summary>
+        private void button118_Click(object sender, EventArgs e)
+        {
+            label112.Text = "";
+            DateTime now = DateTime.Now;
+            string time_str = "(" + now.Year.ToString("0000") + "-" + now.Month.ToString("00") + "-" + now.Day.ToString("00")
+              + " " + now.Hour.ToString("00") + ":" + now.Minute.ToString("00") + ":" + now.Second.ToString("00") + ")";
+
+            if (com_njy == 0) return;
+
+            byte[] zhiling = new byte[12];
+            zhiling[0] = baotou;
+            zhiling[1] = (byte)Convert.ToInt16(comboBox10.Text.Trim());
+            zhiling[2] = 0x46;
+            zhiling[3] = 0x06;
+            zhiling[4] = (byte)(now.Year - 2000);
+            zhiling[5] = (byte)now.Month;
+            zhiling[6] = (byte)now.Day;
+            zhiling[7] = (byte)now.Hour;
+            zhiling[8] = (byte)now.Minute;
+            zhiling[9] = (byte)now.Second;
+            zhiling[10] = check(zhiling, 10);
+            zhiling[11] = 0x0D;
+
+            string fail = comboBox3.Text == "English" ? "  Failed to set BMS system time" : "设置BMS系统时间失败";
+            try
+            {
+                rs232_njy.DiscardInBuffer();
+                send_id = "";
+                for (int i = 0; i < 12; i++)
+                    send_id = send_id + zhiling[i].ToString("X2") + " ";
+                if (checkBox4.Checked)
+                {
+                    Logsend("TX" + time_str + "，Sent【12】Bytes\r\n");//记录
+                    Logsend(comboBox4.Text + ":" + send_id + "\r\n");//记录
+                }
+                rs232_njy.Write(zhiling, 0, 12);
+                Thread.Sleep(200);
+
+                int n = rs232_njy.BytesToRead;
+                if (n < 5)
+                {
+                    label112.Text = fail;
+                    if (checkBox4.Checked)
+                        Logrecieve("RX" + time_str + "，Recieve【0】Bytes\r\n\r\n\r\n");//记录
+                    return;
+                }
+                byte[] byteRead = new byte[300];
+                n = rs232_njy.Read(byteRead, 0, 300);
+                recieve_id = "";
+                for (int i = 0; i < n; i++)
+                    recieve_id = recieve_id + byteRead[i].ToString("X2") + " ";
+                if (checkBox4.Checked)
+                {
+                    Logrecieve("RX" + time_str + "，Recieve【" + n + "】Bytes\r\n");//记录
+                    Logrecieve(recieve_id + "\r\n\r\n\r\n");//记录
+                }
+                if (byteRead[2] == 0x46 && byteRead[4] == 0x00)
+                    label112.Text = comboBox3.Text == "English" ? "  Set BMS system time successfully" : "设置BMS系统时间成功";
+                else
+                    label112.Text = fail;
+            }
+            catch
+            {
+                label112.Text = fail;
+            }
+        }
+
         private void button11_Click(object sender, EventArgs e)
         { //解锁电池
             label100.Text = "";
@@ -1126,7 +1197,7 @@ namespace dalrimex
             if (rs232_njy.BytesToRead < 5)//接收字节数
             {
                 if (comboBox3.Text == "English")
-                    label98.Text = " Read Enable time";
+                    label98.Text = " Read Enable time failed";
                 else
                     label98.Text = "读取使能失败";
 

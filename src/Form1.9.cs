@@ -363,8 +363,8 @@ private void button168_Click(object sender, EventArgs e)
         /// <summary>
         /// Saves settings back into set.txt by fixed line positions. The file must already exist
         /// and have at least 11 lines, or the read or the index assignments throw. Lines 3, 4 and
-        /// 7..9 keep their old contents. The file is read with the system default encoding, but
-        /// WriteAllLines writes UTF-8.
+        /// 7..9 keep their old contents. The file is read and written with the system default
+        /// encoding.
         /// </summary>
         private void Form1_FormClosed(object sender, FormClosedEventArgs e)
         {
@@ -378,7 +378,7 @@ private void button168_Click(object sender, EventArgs e)
             data1[5] = numericUpDown11.Value.ToString();
             data1[6] = comboBox2.SelectedIndex.ToString();
             data1[10] = numericUpDown8.Value.ToString();
-            File.WriteAllLines(filename, data1);
+            File.WriteAllLines(filename, data1, System.Text.Encoding.Default);
         }
 
         /// <summary>

@@ -21,19 +21,5 @@ namespace dalrimex
         private int protect_count, alarm_count, fail_fd;
         private int data_chg, data_dis_flog;
         private int[] now_data = new int[1];
-        private void button93_Click(object sender, EventArgs e) { }
-        private void Logsend(string s) { }
-        private void Logrecieve(string s) { }
-        private void jiaozhuncs_write(string id, string ming) { }
-        private void baohcs_read() { }
-        private void button118_Click(object sender, EventArgs e) { }
-        private void button22_Click(object sender, EventArgs e) { }
-        private void memcpy(byte[] d, int a, byte[] s, int b, int n) { }
-        private int getcrc16checkcode(byte[] b, int l) { return 0; }
-        private void button108_Click(object sender, EventArgs e) { }
-        private void button109_Click(object sender, EventArgs e) { }
-        private void button112_Click(object sender, EventArgs e) { }
-        private void button110_Click(object sender, EventArgs e) { }
     }
-    public class mima : System.Windows.Forms.Form { }
 }

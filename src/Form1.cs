@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
+using System.IO;
 using System.IO.Ports;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
@@ -15,6 +16,26 @@ namespace dalrimex
 {
 	public partial class Form1 : Form
 	{
+		public Form1()
+		{
+			InitializeComponent();
+			// 串口列表、语言、产品列表 the port list, the language and the products under setdata
+			comboBox4.Items.AddRange(SerialPort.GetPortNames());
+			comboBox3.SelectedIndex = 0;
+			string setdata = Application.StartupPath + "\\setdata";
+			if (Directory.Exists(setdata))
+			{
+				string[] dirs = Directory.GetDirectories(setdata);
+				Array.Sort(dirs);
+				foreach (string dir in dirs)
+					comboBox2.Items.Add(Path.GetFileName(dir));
+			}
+			// 升级数据发送线程 the sender of the upgrade frame queue
+			Thread sender = new Thread(() => RS232_DATA.Sender(rs232_data_list));
+			sender.IsBackground = true;
+			sender.Start();
+		}
+
 		/// <summary>
 		/// Polls the controller once for its version string; the timer stays off when this returns,
 		/// so the next poll is started elsewhere.

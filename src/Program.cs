@@ -1,1 +1,19 @@
-namespace dalrimex { static class Program { [System.STAThread] static void Main() { } } }
+using System;
+using System.Windows.Forms;
+
+namespace dalrimex
+{
+    static class Program
+    {
+        /// <summary>
+        /// 应用程序的主入口点。
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new Form1());
+        }
+    }
+}

@@ -85,7 +85,7 @@ namespace dalrimex
 	     		  if(rs232_njy.BytesToRead <5)
 	     	      {
 	     	      	if(comboBox3.Text.Trim()=="English")
-	     	      	label98.Text="Read Temp Protect Count Failed";
+	     	      	label98.Text="Read Nominal Capacity Failed";
 	     	      	else
 	     	      	label98.Text="读取标称容量失败";
 	     	      	if(checkBox4.Checked )
@@ -130,7 +130,7 @@ namespace dalrimex
 	       if(bytes1[2]==0xDB)
 	       {
 	       	  	if(comboBox3.Text.Trim()=="English")
-	     	      	label98.Text="Read Temp Protect Count OK";
+	     	      	label98.Text="Read Nominal Capacity OK";
 	     	      	else
 	     	      	label98.Text="读取标称容量成功";
 	       read_t[4]=2;
@@ -138,7 +138,7 @@ namespace dalrimex
 	       else
 	       {
 	       	 	if(comboBox3.Text.Trim()=="English")
-	     	      	label98.Text="Read Temp Protect Count Fail";
+	     	      	label98.Text="Read Nominal Capacity Failed";
 	     	      	else
 	     	      	label98.Text="读取标称容量失败";
 	       }
