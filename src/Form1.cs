@@ -149,6 +149,7 @@ namespace dalrimex
 
 
 						read_t[3] = 2;
+						timer_cap.Enabled = true;	// 接着读取标称容量 then the nominal capacity
 						break;
 					}
 				}
