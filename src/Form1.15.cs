@@ -225,7 +225,9 @@ namespace dalrimex
                                 labp_6.Text = "读取" + html1_3 + " 失败";
                             int len = rs232_njy.BytesToRead;
                             byte[] Buffer = new byte[len];
-                            int count = rs232_njy.Read(Buffer, 0, len);//获取下位机数据写入数据缓冲区
+                            // Under Mono a zero-byte Read waits for the next byte, so nothing is read when the
+                            // board stayed silent.
+                            int count = len > 0 ? rs232_njy.Read(Buffer, 0, len) : 0;//获取下位机数据写入数据缓冲区
 
                             recieve_id = "";
                             string byte1 = "";
@@ -384,7 +386,7 @@ namespace dalrimex
                                 labp_6.Text = "读取" + html1_4 + " 失败";
                             int len = rs232_njy.BytesToRead;
                             byte[] Buffer = new byte[len];
-                            int count = rs232_njy.Read(Buffer, 0, len);//获取下位机数据写入数据缓冲区
+                            int count = len > 0 ? rs232_njy.Read(Buffer, 0, len) : 0;//获取下位机数据写入数据缓冲区
 
                             recieve_id = "";
                             string byte1 = "";
@@ -562,7 +564,7 @@ namespace dalrimex
                                 labp_6.Text = "设置" + html1_12 + " 失败";
                             int len = rs232_njy.BytesToRead;
                             byte[] Buffer = new byte[len];
-                            int count = rs232_njy.Read(Buffer, 0, len);//获取下位机数据写入数据缓冲区
+                            int count = len > 0 ? rs232_njy.Read(Buffer, 0, len) : 0;//获取下位机数据写入数据缓冲区
 
 
                             recieve_id = "";
@@ -700,7 +702,7 @@ namespace dalrimex
                                 labp_6.Text = "设置" + html1_8 + " 失败";
                             int len = rs232_njy.BytesToRead;
                             byte[] Buffer = new byte[len];
-                            int count = rs232_njy.Read(Buffer, 0, len);//获取下位机数据写入数据缓冲区
+                            int count = len > 0 ? rs232_njy.Read(Buffer, 0, len) : 0;//获取下位机数据写入数据缓冲区
 
 
                             recieve_id = "";

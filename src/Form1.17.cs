@@ -75,7 +75,9 @@ namespace dalrimex
             // Both dvg_cs1 and dvg8 get this many rows, which is the most data rows the parameter
             // sheet may have.
             int sub_item = 107;
-            for (int i = 0; i < protect_count - 1; i++)
+            // One row per protection parameter (58). The grid's new-record row cannot hold values
+            // under Mono, so the last parameter gets a row of its own.
+            for (int i = 0; i < protect_count; i++)
             {
                 int rowIndex = this.dvg6.Rows.Add();
                 this.dvg6.Rows[rowIndex].Cells[0].Value = "";
@@ -142,7 +144,7 @@ namespace dalrimex
             this.dvg16.Columns[3].SortMode = DataGridViewColumnSortMode.NotSortable;
             this.dvg16.Columns[4].SortMode = DataGridViewColumnSortMode.NotSortable;
 
-            for (int i = 0; i < alarm_count - 1; i++)
+            for (int i = 0; i < alarm_count; i++)
             {
                 int rowIndex = this.dvg16.Rows.Add();
                 this.dvg16.Rows[rowIndex].Cells[0].Value = "";

@@ -73,8 +73,7 @@ namespace dalrimex.Tests
             ui.Start();
             ready.WaitOne(30000);
             Ui(() => Get<ComboBox>("comboBox4").Text = Port);
-            try { Until(() => Ui(() => Get<Label>("label143").Text).Contains("SN0123456789"), 10000); }
-            catch (TimeoutException) { throw new Exception("DEBUG " + Ui(() => Get<Label>("label143").Text + "|" + Get<Label>("label98").Text + "|" + Get<Button>("button93").Text + "|" + Get<ComboBox>("comboBox4").Text + "|" + string.Join(",", Get<ComboBox>("comboBox4").Items.Cast<object>())) + "|" + string.Join("\n", Lines())); }
+            Until(() => Ui(() => Get<Label>("label143").Text.Contains("SN0123456789") && Get<int[]>("read_t")[4] == 2), 10000);
         }
 
         public string[] Lines()

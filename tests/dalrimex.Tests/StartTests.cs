@@ -197,7 +197,7 @@ namespace dalrimex.Tests
             b.Ui(() => b.Get<NumericUpDown>("numericUpDown35").Value = 0);
             b.Click("button185");
             Assert.Equal("2000", b.Text("numericUpDown35"));
-            b.Ui(() => b.Get<NumericUpDown>("numericUpDown35").Value = 1000);
+            b.Ui(() => b.Get<NumericUpDown>("numericUpDown35").Value = 100);
             b.Click("button130");
         }
 
