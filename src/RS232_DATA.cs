@@ -61,8 +61,15 @@ namespace dalrimex
                 {
                     node.recv_data_len = 0;
                 }
-                if (node.max_wait_ms > 0 && node.RS232_DataProcesses != null && !node.owner.IsDisposed)
-                    node.owner.Invoke(node.RS232_DataProcesses, node, node.index);
+                try
+                {
+                    if (node.max_wait_ms > 0 && node.RS232_DataProcesses != null)
+                        node.owner.Invoke(node.RS232_DataProcesses, node, node.index);
+                }
+                catch
+                {
+                    // 窗体已关闭 the form is gone
+                }
             }
         }
 
