@@ -87,6 +87,31 @@ namespace dalrimex.Tests
             return Lines().Skip(mark).Where(l => l.StartsWith("RX ")).Select(l => l.Substring(3)).ToArray();
         }
 
+        /// <summary>A binary frame of protocol.md §1.1 as the stand-in logs it: the bytes, chk, 0D.</summary>
+        public static string Frame(params int[] bytes)
+        {
+            int x = 0, s = 0;
+            foreach (int v in bytes) { x ^= v; s += v; }
+            return string.Join(" ", bytes.Concat(new[] { (x ^ s) & 0xFF, 0x0D }).Select(v => v.ToString("X2")));
+        }
+
+        /// <summary>Clicks and returns the frames the board received meanwhile.</summary>
+        public string[] Sent(string button)
+        {
+            int mark = Lines().Length;
+            Click(button);
+            return Received(mark);
+        }
+
+        /// <summary>Clicks a button that must refuse: returns its message box, and nothing may be sent.</summary>
+        public string Refused(string button)
+        {
+            int mark = Lines().Length;
+            var boxes = Click(button);
+            Assert.Empty(Received(mark));
+            return Assert.Single(boxes);
+        }
+
         /// <summary>Sends a control command to the stand-in and waits for its OK.</summary>
         public void Board(string command)
         {

@@ -23,22 +23,11 @@ namespace dalrimex.Tests
             b = fixture;
         }
 
-        /// <summary>A binary frame of protocol.md §1.1 as the stand-in logs it: the bytes, chk, 0D.</summary>
-        private static string Frame(params int[] bytes)
-        {
-            byte[] f = bytes.Select(v => (byte)v).ToArray();
-            int x = 0, s = 0;
-            foreach (byte v in f) { x ^= v; s += v; }
-            return string.Join(" ", f.Concat(new[] { (byte)((x ^ s) & 0xFF), (byte)0x0D }).Select(v => v.ToString("X2")));
-        }
-
         /// <summary>Types value into box, clicks button; returns the frames the board received.</summary>
         private string[] Enter(string box, string value, string button)
         {
             b.Type(box, value);
-            int mark = b.Lines().Length;
-            b.Click(button);
-            return b.Received(mark);
+            return b.Sent(button);
         }
 
         /// <summary>Clears box, clicks the read button; returns what the box shows.</summary>
@@ -53,9 +42,7 @@ namespace dalrimex.Tests
         private void Refused(string box, string value, string button, string message)
         {
             b.Type(box, value);
-            int mark = b.Lines().Length;
-            Assert.Equal(new[] { message }, b.Click(button));
-            Assert.Empty(b.Received(mark));
+            Assert.Equal(message, b.Refused(button));
         }
 
         // ---- job 36 ------------------------------------------------------------------------------
@@ -65,7 +52,7 @@ namespace dalrimex.Tests
         {
             string was = Read("textBox8", "button147");
             Assert.Equal("读取满充容量系数成功", b.Text("label98"));
-            Assert.Equal(new[] { Frame(0x5E, 1, 0xEE, 2, 0x00, 0x7D) }, Enter("textBox8", "1.25", "button148"));
+            Assert.Equal(new[] { BoardFixture.Frame(0x5E, 1, 0xEE, 2, 0x00, 0x7D) }, Enter("textBox8", "1.25", "button148"));
             Assert.Equal("设置满充容量系数成功", b.Text("label98"));
             Assert.Equal("1.25", Read("textBox8", "button147"));
             // Writing back the value just read leaves it as it was.
@@ -78,7 +65,7 @@ namespace dalrimex.Tests
         [Fact]
         public void DischargeCurrentCoefficientIsSetThenReadBack()
         {
-            Assert.Equal(new[] { Frame(0x5E, 1, 0xF0, 2, 0x04, 0xD2) }, Enter("textBox10", "1.234", "button150"));
+            Assert.Equal(new[] { BoardFixture.Frame(0x5E, 1, 0xF0, 2, 0x04, 0xD2) }, Enter("textBox10", "1.234", "button150"));
             Assert.Equal("设置放电电流采样系数成功", b.Text("label98"));
             Assert.Equal("1.234", Read("textBox10", "button149"));
             Assert.Equal("读取放电电流采样系数成功", b.Text("label98"));
@@ -194,7 +181,7 @@ namespace dalrimex.Tests
             b.Ui(() =>
             {
                 var port = b.Get<SerialPort>("rs232_njy");
-                byte[] f = Frame(0x5E, 1, 0xFE, 5, 0x06, 0, 0, 0x02, 0x58).Split(' ').Select(h => Convert.ToByte(h, 16)).ToArray();
+                byte[] f = BoardFixture.Frame(0x5E, 1, 0xFE, 5, 0x06, 0, 0, 0x02, 0x58).Split(' ').Select(h => Convert.ToByte(h, 16)).ToArray();
                 port.Write(f, 0, f.Length);
                 Thread.Sleep(450);
                 port.DiscardInBuffer();
@@ -213,7 +200,7 @@ namespace dalrimex.Tests
             {
                 Refused("textBox28", sn + "X", "button159", "SN码最大为35位!");
                 string[] sent = Enter("textBox28", sn, "button159");
-                Assert.Equal(new[] { Frame(new[] { 0x5E, 1, 0xDC, 36, 0x01 }.Concat(sn.Select(c => (int)c)).Concat(new[] { 0x5E }).ToArray()) }, sent);
+                Assert.Equal(new[] { BoardFixture.Frame(new[] { 0x5E, 1, 0xDC, 36, 0x01 }.Concat(sn.Select(c => (int)c)).Concat(new[] { 0x5E }).ToArray()) }, sent);
                 Assert.Equal("SN码设置成功", b.Text("label98"));
                 Assert.Equal(sn, Read("textBox28", "button158"));
             }
@@ -234,7 +221,7 @@ namespace dalrimex.Tests
             {
                 int mark = b.Lines().Length;
                 b.Click("butt_g" + k);
-                Assert.Equal(new[] { Frame(0x5E, 1, 0xFE, 5, 0x0D, 0, 0, 0, k) }, b.Received(mark));
+                Assert.Equal(new[] { BoardFixture.Frame(0x5E, 1, 0xFE, 5, 0x0D, 0, 0, 0, k) }, b.Received(mark));
                 Assert.Equal("设置" + names[k - 1] + "成功", b.Text("label98"));
             }
         }

@@ -29,31 +29,6 @@ namespace dalrimex.Tests
 
         // ---- helpers -------------------------------------------------------------------------
 
-        /// <summary>A binary frame of protocol.md §1.1 as the stand-in logs it: bytes, chk, 0D.</summary>
-        private static string Frame(params int[] bytes)
-        {
-            int x = 0, s = 0;
-            foreach (int v in bytes) { x ^= v; s += v; }
-            return string.Join(" ", bytes.Concat(new[] { (x ^ s) & 0xFF, 0x0D }).Select(v => v.ToString("X2")));
-        }
-
-        /// <summary>Clicks and returns the frames the board received meanwhile.</summary>
-        private string[] Sent(string button)
-        {
-            int mark = b.Lines().Length;
-            b.Click(button);
-            return b.Received(mark);
-        }
-
-        /// <summary>Clicks a button that must refuse: returns its message box, and nothing may be sent.</summary>
-        private string Refused(string button)
-        {
-            int mark = b.Lines().Length;
-            var boxes = b.Click(button);
-            Assert.Empty(b.Received(mark));
-            return Assert.Single(boxes);
-        }
-
         private void Check(string box, bool on)
         {
             b.Ui(() => b.Get<CheckBox>(box).Checked = on);
@@ -106,15 +81,15 @@ namespace dalrimex.Tests
             try
             {
                 b.Type("textBox9", "BAT-TEST-01");
-                Assert.Equal(new[] { "5E 01 DC 0C 03 42 41 54 2D 54 45 53 54 2D 30 31 5E E8 0D" }, Sent("button135"));
+                Assert.Equal(new[] { "5E 01 DC 0C 03 42 41 54 2D 54 45 53 54 2D 30 31 5E E8 0D" }, b.Sent("button135"));
                 Assert.Equal("Batt_Modle码设置成功", b.Text("label98"));
                 b.Type("textBox9", "");
-                Assert.Equal(new[] { "5E 01 DC 03 06 00 00 C2 0D" }, Sent("button16"));
+                Assert.Equal(new[] { "5E 01 DC 03 06 00 00 C2 0D" }, b.Sent("button16"));
                 Assert.Equal("BAT-TEST-01", b.Text("textBox9"));
                 Assert.Equal("读取 Batt_Modle 码成功", b.Text("label98"));
 
                 b.Type("textBox9", "ABCDEFGHIJKLMNOPQRSTU");
-                Assert.Equal("Batt model码最大为20位!", Refused("button135"));
+                Assert.Equal("Batt model码最大为20位!", b.Refused("button135"));
             }
             finally
             {
@@ -132,9 +107,9 @@ namespace dalrimex.Tests
             try
             {
                 b.Ui(() => { for (int i = 0; i < 4; i++) b.Get<TextBox>(ip[i]).Text = new[] { "10", "0", "0", "7" }[i]; b.Get<TextBox>("text_ip5").Text = "502"; });
-                Assert.Equal(new[] { "5E 01 FE 05 01 0A 00 00 07 DC 0D" }, Sent("button84"));
+                Assert.Equal(new[] { "5E 01 FE 05 01 0A 00 00 07 DC 0D" }, b.Sent("button84"));
                 Assert.Equal("设置远程服务器地址成功", b.Text("label98"));
-                Assert.Equal(new[] { "5E 01 FE 05 02 00 00 01 F6 0A 0D" }, Sent("button82"));
+                Assert.Equal(new[] { "5E 01 FE 05 02 00 00 01 F6 0A 0D" }, b.Sent("button82"));
                 Assert.Equal("设置远程服务器端口成功", b.Text("label98"));
 
                 b.Ui(() => { foreach (string t in ip) b.Get<TextBox>(t).Text = "x"; b.Get<TextBox>("text_ip5").Text = ""; });
@@ -146,9 +121,9 @@ namespace dalrimex.Tests
                 Assert.Equal("502", b.Text("text_ip5"));
 
                 b.Type("text_ip2", "256");
-                Assert.Equal("数据输入有误，请重新输入。", Refused("button84"));
+                Assert.Equal("数据输入有误，请重新输入。", b.Refused("button84"));
                 b.Type("text_ip5", "port");
-                Assert.Equal("数据输入有误，请重新输入。", Refused("button82"));
+                Assert.Equal("数据输入有误，请重新输入。", b.Refused("button82"));
             }
             finally
             {
@@ -164,7 +139,7 @@ namespace dalrimex.Tests
         public void BarcodesAreReadAndABadChecksumIsReported()
         {
             b.Ui(() => { for (int i = 1; i <= 5; i++) b.Get<TextBox>("text_code" + i).Text = ""; });
-            Assert.Equal(new[] { "7E 32 30 30 31 34 41 35 31 30 30 30 30 46 44 41 32 0D" }, Sent("but_code6"));
+            Assert.Equal(new[] { "7E 32 30 30 31 34 41 35 31 30 30 30 30 46 44 41 32 0D" }, b.Sent("but_code6"));
             Assert.Equal("读取条码成功", b.Text("label98"));
             Assert.Equal(new[] { "BC0001", "01", "PK0001", "02", "03" }, Enumerable.Range(1, 5).Select(i => b.Text("text_code" + i)));
             Assert.Equal('B' * 256 + 'C', b.Get<int[]>("now_data")[0]);
@@ -192,7 +167,7 @@ namespace dalrimex.Tests
                     int hi = 0, lo = 0;
                     for (int i = 1; i <= 16; i++)
                         if (!row.off.Contains(i)) { if (i <= 8) lo |= 1 << (i - 1); else hi |= 1 << (i - 9); }
-                    Assert.Equal(new[] { Frame(0x5E, 1, 0xD5, 3, row.sub, hi, lo) }, Sent(row.write));
+                    Assert.Equal(new[] { BoardFixture.Frame(0x5E, 1, 0xD5, 3, row.sub, hi, lo) }, b.Sent(row.write));
                     Assert.Equal("设置" + row.name + "成功", b.Text("label98"));
 
                     b.Click(row.all);
@@ -255,7 +230,7 @@ namespace dalrimex.Tests
         {
             try
             {
-                Assert.Equal(new[] { "5E 01 DB 03 32 00 00 DA 0D" }, Sent("button23"));
+                Assert.Equal(new[] { "5E 01 DB 03 32 00 00 DA 0D" }, b.Sent("button23"));
                 Assert.Equal("1", b.Text("text_bj1"));
                 Assert.Equal("读取并机电池数量成功", b.Text("lab_bj1"));
                 Assert.Equal(new[] { true }.Concat(Enumerable.Repeat(false, 31)), b.Ui(() => Enumerable.Range(0, 32).Select(i => b.Get<Button>("but_pc" + i).Enabled).ToArray()));
@@ -274,9 +249,9 @@ namespace dalrimex.Tests
             try
             {
                 b.Ui(() => { b.Get<ComboBox>("com_pc1").SelectedIndex = 4; b.Get<ComboBox>("com_pc2").SelectedIndex = 1; });
-                Assert.Equal(new[] { "5E 01 F8 02 00 11 DE 0D" }, Sent("button193"));
+                Assert.Equal(new[] { "5E 01 F8 02 00 11 DE 0D" }, b.Sent("button193"));
                 Assert.Equal("设置设置1成功", b.Text("labp_6"));
-                Assert.Equal(new[] { "5E 01 FA 02 00 09 CA 0D" }, Sent("button194"));
+                Assert.Equal(new[] { "5E 01 FA 02 00 09 CA 0D" }, b.Sent("button194"));
                 Assert.Equal("设置设置2成功", b.Text("labp_6"));
 
                 b.Ui(() => { b.Get<ComboBox>("com_pc1").SelectedIndex = 0; b.Get<ComboBox>("com_pc2").SelectedIndex = 0; });
@@ -303,19 +278,19 @@ namespace dalrimex.Tests
             try
             {
                 b.Type("textBox41", "1.234");
-                Assert.Equal(new[] { "5E 01 FF 02 04 D2 42 0D" }, Sent("button197"));
+                Assert.Equal(new[] { "5E 01 FF 02 04 D2 42 0D" }, b.Sent("button197"));
                 Assert.Equal("设置充电电流采样系数成功", b.Text("label98"));
                 b.Type("textBox41", "");
-                Assert.Equal(new[] { "5E 01 FE 00 FC 0D" }, Sent("button196"));
+                Assert.Equal(new[] { "5E 01 FE 00 FC 0D" }, b.Sent("button196"));
                 Assert.Equal("1.234", b.Text("textBox41"));
                 Assert.Equal("读取充电电流采样系数成功", b.Text("label98"));
 
                 b.Type("textBox41", "0.4");
-                Assert.Equal("数据范围0.5--2.000!", Refused("button197"));
+                Assert.Equal("数据范围0.5--2.000!", b.Refused("button197"));
                 b.Type("textBox41", "2.001");
-                Assert.Equal("数据范围0.5--2.000!", Refused("button197"));
+                Assert.Equal("数据范围0.5--2.000!", b.Refused("button197"));
                 b.Type("textBox41", "abc");
-                Assert.Equal("数据输入有误!", Refused("button197"));
+                Assert.Equal("数据输入有误!", b.Refused("button197"));
             }
             finally
             {
@@ -340,7 +315,7 @@ namespace dalrimex.Tests
                     int mark = b.Lines().Length;
                     Assert.Equal(new[] { "确认对CELL1-CELL3进行校正？" }, b.Click(point.button, DialogResult.Yes));
                     BoardFixture.Until(() => !b.Ui(() => b.Get<Timer>(point.timer).Enabled), 10000);
-                    Assert.Equal(point.slot.Select(s => Frame(0x5E, 1, 0xD6, 4, s, 2, point.mv >> 8, point.mv & 0xFF)), b.Received(mark));
+                    Assert.Equal(point.slot.Select(s => BoardFixture.Frame(0x5E, 1, 0xD6, 4, s, 2, point.mv >> 8, point.mv & 0xFF)), b.Received(mark));
                     Assert.Equal(Enumerable.Range(1, 3).Select(n => point.mv + "mV-CELL" + n + "校准成功"),
                         b.Text("richTextBox5").Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0));
                 }
@@ -365,17 +340,17 @@ namespace dalrimex.Tests
             try
             {
                 b.Type("textBox44", "300");
-                Assert.Equal(new[] { "5E 01 DB 03 2B 01 2C 14 0D" }, Sent("button200"));
+                Assert.Equal(new[] { "5E 01 DB 03 2B 01 2C 14 0D" }, b.Sent("button200"));
                 Assert.Equal("设置循环次数成功", b.Text("label98"));
                 b.Type("textBox44", "");
-                Assert.Equal(new[] { "5E 01 DB 03 2C 00 00 C2 0D" }, Sent("button199"));
+                Assert.Equal(new[] { "5E 01 DB 03 2C 00 00 C2 0D" }, b.Sent("button199"));
                 Assert.Equal("300", b.Text("textBox44"));
                 Assert.Equal("读取循环次数成功", b.Text("label98"));
 
                 b.Type("textBox44", "65536");
-                Assert.Equal("Start数据不能大于65535!", Refused("button200"));
+                Assert.Equal("Start数据不能大于65535!", b.Refused("button200"));
                 b.Type("textBox44", "many");
-                Assert.Equal("数据输入有误!", Refused("button200"));
+                Assert.Equal("数据输入有误!", b.Refused("button200"));
             }
             finally
             {
@@ -393,19 +368,19 @@ namespace dalrimex.Tests
             {
                 b.Type("textBox43", "30");
                 b.Type("textBox42", "90");
-                Assert.Equal(new[] { "5E 01 DB 03 11 1E 5A 14 0D" }, Sent("button202"));
+                Assert.Equal(new[] { "5E 01 DB 03 11 1E 5A 14 0D" }, b.Sent("button202"));
                 Assert.Equal("设置SOC成功", b.Text("label98"));
                 b.Type("textBox43", "");
                 b.Type("textBox42", "");
-                Assert.Equal(new[] { "5E 01 DB 03 12 00 00 DA 0D" }, Sent("button201"));
+                Assert.Equal(new[] { "5E 01 DB 03 12 00 00 DA 0D" }, b.Sent("button201"));
                 Assert.Equal("读取SOC成功", b.Text("label98"));
                 Assert.Equal(new[] { "30", "90" }, new[] { b.Text("textBox43"), b.Text("textBox42") });
 
                 b.Type("textBox43", "101");
-                Assert.Equal("Start数据不能大于100!", Refused("button202"));
+                Assert.Equal("Start数据不能大于100!", b.Refused("button202"));
                 b.Type("textBox43", "30");
                 b.Type("textBox42", "101");
-                Assert.Equal("Stop数据不能大于100!", Refused("button202"));
+                Assert.Equal("Stop数据不能大于100!", b.Refused("button202"));
             }
             finally
             {
@@ -517,7 +492,7 @@ namespace dalrimex.Tests
             {
                 b.Board("talk");
             }
-            Assert.Equal(registers.Select(r => Frame(0x5E, 1, 0xFF, 1, r)), b.Received(mark).Where(l => l.StartsWith("5E 01 FF 01")));
+            Assert.Equal(registers.Select(r => BoardFixture.Frame(0x5E, 1, 0xFF, 1, r)), b.Received(mark).Where(l => l.StartsWith("5E 01 FF 01")));
             string[] lines = b.Text("rich_tt1").Split('\n').Select(l => l.TrimEnd('\r')).Where(l => l.Length > 0).ToArray();
             Assert.Equal(53, lines.Length);
             Assert.All(lines.Take(50), l => Assert.Matches("^[^：]*：[0-9]+$", l));
@@ -539,9 +514,9 @@ namespace dalrimex.Tests
             try
             {
                 b.Ui(() => { speed.Value = 25; interval.Value = 30; });
-                Assert.Equal(new[] { "5E 01 D0 03 E1 00 19 58 0D" }, Sent("but_big5"));
+                Assert.Equal(new[] { "5E 01 D0 03 E1 00 19 58 0D" }, b.Sent("but_big5"));
                 Assert.Equal("写入读取速度成功", b.Text("lab_big4"));
-                Assert.Equal(new[] { "5E 01 D0 03 11 00 1E E2 0D" }, Sent("but_big8"));
+                Assert.Equal(new[] { "5E 01 D0 03 11 00 1E E2 0D" }, b.Sent("but_big8"));
                 Assert.Equal("写入间隔时间成功", b.Text("lab_big4"));
 
                 b.Ui(() => { speed.Value = 0; interval.Value = 0; });
@@ -552,7 +527,7 @@ namespace dalrimex.Tests
                 Assert.Equal(new[] { 25m, 30m }, b.Ui(() => new[] { speed.Value, interval.Value }));
 
                 b.Type("text_big2", "");
-                Assert.Equal(new[] { "5E 01 D0 01 19 DE 0D" }, Sent("but_big7"));
+                Assert.Equal(new[] { "5E 01 D0 01 19 DE 0D" }, b.Sent("but_big7"));
                 Assert.Equal("读取记录数量成功", b.Text("lab_big4"));
                 Assert.Matches("^[0-9]+$", b.Text("text_big2"));
             }
@@ -570,9 +545,9 @@ namespace dalrimex.Tests
         public void StopReadingRecordsStopsBothRecordTimersWithoutSending()
         {
             b.Ui(() => { b.Get<Timer>("timer_Save2").Enabled = true; b.Get<Timer>("timer_save").Enabled = true; });
-            Assert.Empty(Sent("but_big2"));
+            Assert.Empty(b.Sent("but_big2"));
             Assert.Equal("停止读取存储记录", b.Text("lab_big4"));
-            Assert.Empty(Sent("button131"));
+            Assert.Empty(b.Sent("button131"));
             Assert.Equal("停止读取存储记录", b.Text("label112"));
             Assert.False(b.Ui(() => b.Get<Timer>("timer_Save2").Enabled || b.Get<Timer>("timer_save").Enabled));
         }
@@ -585,14 +560,14 @@ namespace dalrimex.Tests
             try
             {
                 b.Type("text_big1", "111112");
-                Assert.Equal("密码错误，请与管理员联系！", Refused("but_big3"));
+                Assert.Equal("密码错误，请与管理员联系！", b.Refused("but_big3"));
 
                 b.Type("text_big1", "111111");
                 int mark = b.Lines().Length;
                 Assert.Equal(new[] { "确认要删除历史数据吗？" }, b.Click("but_big3", DialogResult.Cancel));
                 Assert.Empty(b.Received(mark));
 
-                Assert.Equal(new[] { "5E 01 D0 01 1F DE 0D" }, Sent("but_big3"));
+                Assert.Equal(new[] { "5E 01 D0 01 1F DE 0D" }, b.Sent("but_big3"));
                 Assert.Equal("删除历史记录成功", b.Text("lab_big4"));
                 Assert.Equal(0, b.Ui(() => b.Get<DataGridView>("dvg3").Columns.Count));
                 b.Click("but_big7");
