@@ -417,7 +417,7 @@ namespace dalrimex
             catch
             {
                 // Any exception lands here, including a comboBox10 value that does not parse and
-                // port errors. The message language is chosen by yuyan_cn, not by comboBox3.
+                // port errors. The message language is chosen by yuyan_cn.
                 if (yuyan_cn == 1)
                     label98.Text = "电脑USB串口断开，请确认是否接触稳定！";
                 else

@@ -144,7 +144,7 @@ namespace dalrimex
             catch
             {
                 // Any exception from the port or from parsing lands here. The message is chosen by
-                // yuyan_cn, not by comboBox3.
+                // yuyan_cn.
                 if (yuyan_cn == 1)
                     label98.Text = "电脑USB串口断开，请确认是否接触稳定！";
                 else label98.Text = "Disconnect the computer USB port, make sure that the contact stability！";

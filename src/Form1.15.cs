@@ -1003,8 +1003,6 @@ namespace dalrimex
             }
             catch
             {
-                // This handler picks the language from yuyan_cn rather than from comboBox3 text,
-                // as the other handlers do.
                 if (yuyan_cn == 1)
                     label98.Text = "电脑USB串口断开，请确认是否接触稳定！";
                 else

@@ -15,20 +15,12 @@ namespace dalrimex
 {
     public partial class Form1 : Form
     {
-        /// <summary>
-        /// One static port is shared by every exchange; each handler clears its buffers and waits
-        /// for its own reply before returning.
-        /// </summary>
-
         private int save_flog;
 
         private System.IO.Stream myStream3; //创建一个文件流对象
 
         private System.IO.StreamWriter sw3; //创建一个写文件的流
 
-        /// <summary>
-        /// Zero means the port is not usable and every send handler returns at once.
-        /// </summary>
         private void button197_Click(object sender, EventArgs e)
         {
             label98.Text = "";
@@ -210,7 +202,7 @@ namespace dalrimex
             catch
             {
                 // Any exception in the exchange, including a bad address entry, shows the
-                // USB-disconnect message in the language picked by yuyan_cn rather than comboBox3.
+                // USB-disconnect message in the language picked by yuyan_cn.
                 if (yuyan_cn == 1) label98.Text = "电脑USB串口断开，请确认是否接触稳定！";
                 else label98.Text = "Disconnect the computer USB port, make sure that the contact stability！";
 
@@ -876,9 +868,5 @@ namespace dalrimex
         private System.Windows.Forms.TextBox textBox44;
         private Range range; //定义一个range文件
         private System.Windows.Forms.DataGridView dvg3;
-        /// <summary>
-        /// yuyan_cn picks the language of the port-error message only; all other messages follow
-        /// the text of comboBox3.
-        /// </summary>
     }
 }

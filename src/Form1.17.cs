@@ -282,8 +282,8 @@ namespace dalrimex
             string file_str16 = Application.StartupPath + "\\setdata\\" + comboBox2.Text + "\\ParamSetting.csv";
             //读取文件
             System.IO.StreamReader reader16 = null;
-            // The file is read with the system's default ANSI code page, so the sheet must be
-            // saved in that encoding for the Chinese names to load correctly.
+            // The file is read with the system's default ANSI code page unless it starts with a
+            // byte-order mark: the shipped sheet is UTF-8 with one, so its Chinese names load anywhere.
             reader16 = new System.IO.StreamReader(file_str16, System.Text.Encoding.GetEncoding(0));
             string data16;
             // The first line of ParamSetting.csv is a header and is dropped. Each data row after
@@ -302,9 +302,7 @@ namespace dalrimex
                 // default, 5 min, 6 max, 7 unit and 8 flag. Index 7 is read below, so every row
                 // needs at least eight fields.
                 string[] stra = data16.Split(',');
-                // The last split field is never copied into dvg8. A row with nine fields fills
-                // columns 0 to 7 and leaves the flag column empty.
-                for (int j = 0; j < stra.Length - 1; j++)
+                for (int j = 0; j < stra.Length; j++)
                 {
                     dvg8[j, confN].Value = stra[j];
                 }

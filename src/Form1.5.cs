@@ -1115,9 +1115,7 @@ namespace dalrimex
                             else
                                 label98.Text = "关闭成功";
 
-                            // Only locks 1 to 3 are unchecked after a successful disable.
-                            // check_lock4 keeps its previous state.
-                            check_lock1.Checked = check_lock2.Checked = check_lock3.Checked = false;
+                            check_lock1.Checked = check_lock2.Checked = check_lock3.Checked = check_lock4.Checked = false;
                         }
                         else
                         {

@@ -30,10 +30,25 @@ namespace dalrimex
 				foreach (string dir in dirs)
 					comboBox2.Items.Add(Path.GetFileName(dir));
 			}
+			// 上次关闭时保存的设置 the settings that Form1_FormClosed saved in set.txt
+			string[] data1 = File.ReadAllLines(Application.StartupPath + "\\set.txt", Encoding.Default);
+			comboBox5.Text = data1[0];
+			comboBox8.Text = data1[1];
+			comboBox4.SelectedItem = data1[2];
+			numericUpDown11.Value = decimal.Parse(data1[5]);
+			if (int.Parse(data1[6]) < comboBox2.Items.Count)
+				comboBox2.SelectedIndex = int.Parse(data1[6]);
+			numericUpDown8.Value = decimal.Parse(data1[10]);
 			// 升级数据发送线程 the sender of the upgrade frame queue
 			Thread sender = new Thread(() => RS232_DATA.Sender(rs232_data_list));
 			sender.IsBackground = true;
 			sender.Start();
+		}
+
+		private void comboBox3_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			// 语言 English → 0, 简体中文 → 1, read by the messages, the table and the password dialog
+			yuyan_cn = comboBox3.Text.Trim() == "English" ? 0 : 1;
 		}
 
 		/// <summary>

@@ -1,4 +1,4 @@
-// Stand-in for the BMS board (not the real device): ASCII-hex YD/T 1363 frames (protocol.md §2.13).
+// Stand-in for the BMS board (not the real device): ASCII-hex YD/T 1363 frames.
 // Request ~ 20 ADR CID1 CID2 LENGTH INFO CHKSUM \r; reply ~ 20 ADR CID1 00 LENGTH INFO CHKSUM \r.
 using System;
 using System.Globalization;

@@ -1,5 +1,5 @@
-// Stand-in for the BMS board (not the real device): frame delimiting (protocol.md §1.5) and the
-// bootloader — reset, handshake, unlock, 1 KB data frames with CRC, image reassembly (§2.14, §4(d)).
+// Stand-in for the BMS board (not the real device): frame delimiting and the
+// bootloader — reset, handshake, unlock, 1 KB data frames with CRC, image reassembly.
 using System;
 using System.Collections.Generic;
 
@@ -7,7 +7,7 @@ namespace BmsStandIn
 {
     sealed partial class Board
     {
-        public const int IdleMs = 20;          // line idle that ends a partial frame or garbage (§1.5.4)
+        public const int IdleMs = 20;          // line idle that ends a partial frame or garbage
         const int UnlockIdleMs = 10;           // a 3-byte burst after a handshake is the unlock
         const int DataAbortMs = 60;            // a partial data frame this old: transfer abandoned
         const int BootTimeoutMs = 10000;       // bootloader with no boot traffic this long jumps back to the app
@@ -25,7 +25,7 @@ namespace BmsStandIn
         int DataFrameSize => newBootActive ? 1028 : 1026;
 
         /// <summary>
-        /// §1.5: length of the frame at the head of <paramref name="b"/>; 0 = wait for more bytes,
+        /// Length of the frame at the head of <paramref name="b"/>; 0 = wait for more bytes,
         /// −1 = drop the buffer (garbage, or a partial frame after the line went idle).
         /// </summary>
         public int Delimit(List<byte> b, long idleMs, out Kind kind)
@@ -102,7 +102,7 @@ namespace BmsStandIn
             }
         }
 
-        /// <summary>§4(d): check the CRC, store the KB, answer 30 / 31 / 32 (last frame).</summary>
+        /// <summary>Check the CRC, store the KB, answer 30 / 31 / 32 (last frame).</summary>
         byte[] DataFrame(byte[] f)
         {
             lastBootFrame = DateTime.Now;

@@ -1,5 +1,5 @@
-// Stand-in for the BMS board (not the real device): the board's state (protocol.md §3) and its
-// answers to the application frames of §2.1–§2.12 and §4(a)–(c). Boot frames: Board.Boot.cs;
+// Stand-in for the BMS board (not the real device): the board's state and its
+// answers to the application frames. Boot frames: Board.Boot.cs;
 // ASCII YD/T 1363 frames: Board.Ascii.cs. Every reply is built here from state, chk computed.
 using System;
 using System.Collections.Generic;
@@ -8,10 +8,10 @@ using System.Text;
 
 namespace BmsStandIn
 {
-    /// <summary>App = normal firmware; the others are the bootloader's steps (§2.14).</summary>
+    /// <summary>App = normal firmware; the others are the bootloader's steps.</summary>
     enum Mode { App, Boot, AwaitUnlock, Data }
 
-    /// <summary>What §1.5 delimited at the head of the input.</summary>
+    /// <summary>What was delimited at the head of the input.</summary>
     enum Kind { Std, Ascii, Reset, Handshake, Unlock, Data }
 
     sealed partial class Board
@@ -19,11 +19,11 @@ namespace BmsStandIn
         public byte Addr = 1;
         public Mode Mode = Mode.App;
 
-        // ---- §3 state (raw wire values) ----------------------------------------------------
+        // ---- state (raw wire values) -------------------------------------------------------
         readonly string version = "BMS-16S-V1.0";
-        TimeSpan clockOffset;                                   // board clock − host clock (§4(a))
+        TimeSpan clockOffset;                                   // board clock − host clock
 
-        /// <summary>§2.6/§2.9/§2.10 short 16-bit values, keyed by store name (§3.1).</summary>
+        /// <summary>Short 16-bit values, keyed by store name.</summary>
         readonly Dictionary<string, int> word = new Dictionary<string, int>
         {
             ["EE"] = 100, ["EFc"] = 1000, ["F1"] = 55, ["F3"] = 65, ["lock"] = 0,
@@ -43,7 +43,7 @@ namespace BmsStandIn
             [0xEF] = "poll", [0xFB] = "unlock", [0xC9] = "fullcap", [0xCA] = "remain", [0x92] = "cells",
         };
 
-        /// <summary>REG[RR], 4 bytes, shared by every FF/FE register frame (§2.1, §4(b), §3.3).</summary>
+        /// <summary>REG[RR], 4 bytes, shared by every FF/FE register frame.</summary>
         readonly Dictionary<byte, byte[]> reg = new Dictionary<byte, byte[]>
         {
             [0x01] = new byte[] { 0xC0, 0xA8, 0x01, 0x64 }, [0x02] = Reg(0x1F90),
@@ -53,21 +53,21 @@ namespace BmsStandIn
         };
         static byte[] Reg(int v) => new byte[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v };
 
-        /// <summary>DB items: odd item writes, item+1 reads (§2.2). Unlisted items read 0.</summary>
+        /// <summary>DB items: odd item writes, item+1 reads. Unlisted items read 0.</summary>
         readonly Dictionary<byte, int> db = new Dictionary<byte, int> { [0x14] = 10, [0x2C] = 0, [0x12] = 20 << 8 | 95, [0x32] = 1 };
 
-        /// <summary>D0 storage codes (§2.3): write code = read code + 1; 19 = record count, 1F deletes.</summary>
+        /// <summary>D0 storage codes: write code = read code + 1; 19 = record count, 1F deletes.</summary>
         readonly Dictionary<byte, int> d0 = new Dictionary<byte, int> { [0xE0] = 10, [0x10] = 60 };
         uint records = 100;
 
-        /// <summary>D5 sub-commands (§2.4): write sub → read sub.</summary>
+        /// <summary>D5 sub-commands: write sub → read sub.</summary>
         readonly Dictionary<byte, int> d5 = new Dictionary<byte, int> { [0x04] = 0xFFFF, [0x05] = 0xFFFF, [0x0A] = 0x0000 };
         static readonly Dictionary<byte, byte> D5Write = new Dictionary<byte, byte> { [0x01] = 0x04, [0x02] = 0x05, [0x09] = 0x0A };
 
         byte[] sn = Encoding.ASCII.GetBytes("SN0123456789");
         byte[] model = Encoding.ASCII.GetBytes("BAT-48V100AH");
 
-        /// <summary>D6 calibration points (§4(c)): SLOT → mV. Written, never read.</summary>
+        /// <summary>D6 calibration points: SLOT → mV. Written, never read.</summary>
         readonly Dictionary<byte, int> calib = new Dictionary<byte, int>();
 
         public void SetClock(DateTime boardTime) => clockOffset = boardTime - DateTime.Now;
@@ -120,7 +120,7 @@ namespace BmsStandIn
             return Ignore("unknown frame");
         }
 
-        /// <summary>§2.12: 0x7E-headed ML5238 zero calibration.</summary>
+        /// <summary>0x7E-headed ML5238 zero calibration.</summary>
         byte[] Handle7E(byte[] f)
         {
             if (f[2] != 0x60 || f[3] != 2) return Ignore("unknown frame");
@@ -132,7 +132,7 @@ namespace BmsStandIn
 
         static byte[] Ignore(string why) { Log.Note("ignored: " + why); return null; }
 
-        // ---- §2.8 / §4(a) clock --------------------------------------------------------------
+        // ---- clock ---------------------------------------------------------------------------
 
         byte[] ClockRead()
         {
@@ -151,7 +151,7 @@ namespace BmsStandIn
             catch (ArgumentOutOfRangeException) { return Reply(0x46, 0x01); }   // not a date: failure status
         }
 
-        // ---- §2.1 / §4(b) registers ----------------------------------------------------------
+        // ---- registers -----------------------------------------------------------------------
 
         byte[] RegRead(byte rr) =>
             Reply(0xFF, new[] { rr }.Concat(reg.TryGetValue(rr, out var v) ? v : Reg(rr * 100)).ToArray());
@@ -165,7 +165,7 @@ namespace BmsStandIn
             return Reply(0xFE, 0x00);
         }
 
-        // ---- §2.2 DB items, §2.3 D0 codes, §2.4 D5 subs ------------------------------------
+        // ---- DB items, D0 codes, D5 subs ---------------------------------------------------
 
         byte[] Item(byte item, int v)
         {
@@ -206,7 +206,7 @@ namespace BmsStandIn
 
         static int Get(Dictionary<byte, int> d, byte key) => d.TryGetValue(key, out int v) ? v : 0;
 
-        // ---- §2.5 DC SN / model ----------------------------------------------------------------
+        // ---- DC SN / model ---------------------------------------------------------------------
 
         byte[] SnModel(byte[] f)
         {
@@ -237,7 +237,7 @@ namespace BmsStandIn
             dst[at + n] = 0x5E;
         }
 
-        // ---- §4(c) cell calibration ------------------------------------------------------------
+        // ---- cell calibration ------------------------------------------------------------------
 
         byte[] Calibrate(byte slot, int mv)
         {

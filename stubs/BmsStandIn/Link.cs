@@ -91,7 +91,7 @@ namespace BmsStandIn
             return true;
         }
 
-        /// <summary>§2.14 "app jumps to boot": 5E A 3C every ~20 ms until the first byte of any frame.</summary>
+        /// <summary>"App jumps to boot": 5E A 3C every ~20 ms until the first byte of any frame.</summary>
         public void Banner()
         {
             lock (board)

@@ -1,5 +1,5 @@
 // Stand-in for the BMS board (not the real device). It answers the board's serial protocol
-// (shared/protocol.md) on a pseudo-terminal pair made by a socat child, so the dalrimex program can
+// on a pseudo-terminal pair made by a socat child, so the dalrimex program can
 // be tested without the hardware.
 //
 //   mono BmsStandIn.exe /dev/ttyUSB90 [--addr 1] [--clock "2000-01-01 00:00:00"]

@@ -1,5 +1,5 @@
 // Stand-in for the BMS board (not the real device): wire helpers shared by the stand-in —
-// check() of protocol.md §1.2, CRC-16/MODBUS of §4(d), the YD/T 1363 sum of §2.13, hex and logging.
+// check(), CRC-16/MODBUS, the YD/T 1363 sum, hex and logging.
 using System;
 using System.Linq;
 
@@ -7,7 +7,7 @@ namespace BmsStandIn
 {
     static class Wire
     {
-        /// <summary>protocol.md §1.2: XOR of the bytes XOR the low byte of their sum.</summary>
+        /// <summary>XOR of the bytes XOR the low byte of their sum.</summary>
         public static byte Check(byte[] b, int len)
         {
             int x = 0, s = 0;
@@ -15,7 +15,7 @@ namespace BmsStandIn
             return (byte)((x ^ s) & 0xFF);
         }
 
-        /// <summary>A binary frame of §1.1: head A cmd L data chk 0D.</summary>
+        /// <summary>A binary frame: head A cmd L data chk 0D.</summary>
         public static byte[] Frame(byte head, byte addr, byte cmd, params byte[] data)
         {
             var f = new byte[data.Length + 6];
@@ -26,7 +26,7 @@ namespace BmsStandIn
             return f;
         }
 
-        /// <summary>§4(d): CRC-16/MODBUS (poly 0xA001 reflected, init 0xFFFF, no final XOR).</summary>
+        /// <summary>CRC-16/MODBUS (poly 0xA001 reflected, init 0xFFFF, no final XOR).</summary>
         public static int Crc16(byte[] b, int offset, int count)
         {
             int crc = 0xFFFF;
@@ -39,7 +39,7 @@ namespace BmsStandIn
             return crc;
         }
 
-        /// <summary>§2.13: 0x10000 − (sum of the ASCII chars) & 0xFFFF.</summary>
+        /// <summary>0x10000 − (sum of the ASCII chars) & 0xFFFF.</summary>
         public static int AsciiSum(string s) => (0x10000 - (s.Sum(c => (int)c) & 0xFFFF)) & 0xFFFF;
 
         public static byte[] Be16(int v) => new[] { (byte)(v >> 8), (byte)v };

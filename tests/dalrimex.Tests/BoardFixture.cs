@@ -87,7 +87,7 @@ namespace dalrimex.Tests
             return Lines().Skip(mark).Where(l => l.StartsWith("RX ")).Select(l => l.Substring(3)).ToArray();
         }
 
-        /// <summary>A binary frame of protocol.md §1.1 as the stand-in logs it: the bytes, chk, 0D.</summary>
+        /// <summary>A binary frame as the stand-in logs it: the bytes, chk, 0D.</summary>
         public static string Frame(params int[] bytes)
         {
             int x = 0, s = 0;

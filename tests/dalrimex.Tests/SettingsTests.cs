@@ -177,7 +177,7 @@ namespace dalrimex.Tests
             b.Click("button155");
             Assert.Equal(new[] { "5E 01 FE 05 06 00 00 00 00 CA 0D" }, b.Received(mark));
             Assert.Equal("设置Z轴归零成功", b.Text("label98"));
-            // Register 06 is also protection slot 0 (protocol.md §3.3): give it back its start value 600.
+            // Register 06 is also protection slot 0: give it back its start value 600.
             b.Ui(() =>
             {
                 var port = b.Get<SerialPort>("rs232_njy");

@@ -64,12 +64,12 @@ namespace dalrimex.Tests
         [Fact]
         public void TimeLocksEnableReadBackAndDisableWithThePassword()
         {
-            b.Ui(() => { b.Get<CheckBox>("check_lock1").Checked = true; b.Get<CheckBox>("check_lock3").Checked = true; });
+            b.Ui(() => { b.Get<CheckBox>("check_lock1").Checked = true; b.Get<CheckBox>("check_lock3").Checked = true; b.Get<CheckBox>("check_lock4").Checked = true; });
             b.Click("button13");
             Assert.Equal("打开成功", b.Text("label98"));
             b.Ui(() => b.Get<CheckBox>("check_lock1").Checked = false);
             b.Click("button14");
-            Assert.True(b.Ui(() => b.Get<CheckBox>("check_lock1").Checked && !b.Get<CheckBox>("check_lock2").Checked && b.Get<CheckBox>("check_lock3").Checked));
+            Assert.True(b.Ui(() => b.Get<CheckBox>("check_lock1").Checked && !b.Get<CheckBox>("check_lock2").Checked && b.Get<CheckBox>("check_lock3").Checked && b.Get<CheckBox>("check_lock4").Checked));
 
             b.Click("button88");
             string password = File.ReadAllLines(Path.Combine(b.Dir, "int.tbd"))[2];
@@ -82,8 +82,9 @@ namespace dalrimex.Tests
             b.Type("textBox36", password);
             b.Click("button12");
             Assert.Equal("关闭成功", b.Text("label98"));
+            Assert.False(b.Ui(() => b.Get<CheckBox>("check_lock1").Checked || b.Get<CheckBox>("check_lock3").Checked || b.Get<CheckBox>("check_lock4").Checked));
             b.Click("button14");
-            Assert.False(b.Ui(() => b.Get<CheckBox>("check_lock1").Checked || b.Get<CheckBox>("check_lock3").Checked));
+            Assert.False(b.Ui(() => b.Get<CheckBox>("check_lock1").Checked || b.Get<CheckBox>("check_lock3").Checked || b.Get<CheckBox>("check_lock4").Checked));
         }
 
         [Fact]
@@ -231,20 +232,38 @@ namespace dalrimex.Tests
         }
 
         [Fact]
-        public void SettingsAreSavedToSetTxtOnClose()
+        public void SettingsAreSavedToSetTxtOnCloseAndShownAgainAtTheNextStart()
         {
             string file = Path.Combine(b.Dir, "set.txt");
-            b.Ui(() =>
+            string[] saved = File.ReadAllLines(file);
+            try
             {
-                var form = new Form1();
-                form.Show();
-                ((NumericUpDown)form.Controls.Find("numericUpDown11", true)[0]).Value = 5;
-                ((NumericUpDown)form.Controls.Find("numericUpDown8", true)[0]).Value = 7;
-                form.Close();
-            });
-            string[] lines = File.ReadAllLines(file);
-            Assert.Equal("5", lines[5]);
-            Assert.Equal("7", lines[10]);
+                b.Ui(() =>
+                {
+                    var form = new Form1();
+                    form.Show();
+                    form.Controls.Find("comboBox5", true)[0].Text = "A1";
+                    ((ComboBox)form.Controls.Find("comboBox2", true)[0]).SelectedIndex = 0;
+                    ((NumericUpDown)form.Controls.Find("numericUpDown11", true)[0]).Value = 5;
+                    ((NumericUpDown)form.Controls.Find("numericUpDown8", true)[0]).Value = 7;
+                    form.Close();
+                });
+                string[] lines = File.ReadAllLines(file);
+                Assert.Equal("5", lines[5]);
+                Assert.Equal("7", lines[10]);
+                Assert.Equal(new[] { "A1", "0", "5", "7" }, b.Ui(() =>
+                {
+                    var form = new Form1();
+                    Func<string, Control> c = name => form.Controls.Find(name, true)[0];
+                    string[] shown = { c("comboBox5").Text, ((ComboBox)c("comboBox2")).SelectedIndex.ToString(), ((NumericUpDown)c("numericUpDown11")).Value.ToString(), ((NumericUpDown)c("numericUpDown8")).Value.ToString() };
+                    form.Dispose();
+                    return shown;
+                }));
+            }
+            finally
+            {
+                File.WriteAllLines(file, saved);
+            }
         }
 
         [Fact]

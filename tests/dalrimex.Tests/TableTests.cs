@@ -446,6 +446,17 @@ namespace dalrimex.Tests
         [Fact]
         public void ParameterTableLoadsTheShippedCsvIntoTheFourGrids()
         {
+            // English chosen in 语言 gives the English headers and names.
+            b.Ui(() => b.Get<ComboBox>("comboBox3").SelectedIndex = 1);
+            try
+            {
+                LoadTable();
+                Assert.Equal(new[] { "Name", "Cell OV protection" }, b.Ui(() => new[] { b.Get<DataGridView>("dvg6").Columns[1].HeaderText, (string)b.Get<DataGridView>("dvg6")[1, 1].Value }));
+            }
+            finally
+            {
+                b.Ui(() => b.Get<ComboBox>("comboBox3").SelectedIndex = 0);
+            }
             LoadTable();
             Assert.Equal(new[] { "1", "单体过压保护", "3.65", "V", "3.0/4.2" }, Enumerable.Range(0, 5).Select(c => Cell("dvg6", c, 1)));
             Assert.Equal("单体电压", Cell("dvg6", 1, 0));
@@ -454,7 +465,7 @@ namespace dalrimex.Tests
             Assert.Equal("断路器型号", Cell("dvg6", 1, 57));
             Assert.Equal(new[] { "告警参数1", "告警参数48" }, new[] { Cell("dvg16", 1, 0), Cell("dvg16", 1, 47) });
             Assert.Equal(new[] { "1", "告警参数48", "480", "", "0/1000" }, Enumerable.Range(0, 5).Select(c => Cell("dvg_cs1", c, 106)));
-            Assert.Equal(new[] { "2", "1", "单体过压保护", "Cell OV protection", "3.65", "3.0", "4.2", "V" }, Enumerable.Range(0, 8).Select(c => Cell("dvg8", c, 1)));
+            Assert.Equal(new[] { "2", "1", "单体过压保护", "Cell OV protection", "3.65", "3.0", "4.2", "V", "1" }, Enumerable.Range(0, 9).Select(c => Cell("dvg8", c, 1)));
             Assert.Equal("107", Cell("dvg8", 0, 106));
             Assert.Equal(new[] { 58, 48 }, new[] { b.Get<int>("protect_count"), b.Get<int>("alarm_count") });
             Assert.Equal(new[] { 3.65, 10, 480 }, new[] { b.Get<double[]>("prot_set_b")[1], b.Get<double[]>("prot_set_b")[100], b.Get<double[]>("prot_set_b")[147] });
@@ -496,7 +507,7 @@ namespace dalrimex.Tests
             string[] lines = b.Text("rich_tt1").Split('\n').Select(l => l.TrimEnd('\r')).Where(l => l.Length > 0).ToArray();
             Assert.Equal(53, lines.Length);
             Assert.All(lines.Take(50), l => Assert.Matches("^[^：]*：[0-9]+$", l));
-            // Registers outside the §2.1 set answer RR×100 (§3.2); slot k is named by its dvg6 row.
+            // Registers outside the named set answer RR×100; slot k is named by its dvg6 row.
             Assert.Equal(new[] { "放电低温保护：4200", "充电过流保护：1400", "直流母线欠压：2200", "组功率告警：23200", "单体满充电压：5600", "预充回路时间保护：3700" },
                 new[] { 6, 14, 22, 34, 46, 49 }.Select(k => lines[k]));
             Assert.Equal(new[] { "SOH保护 读取失败", "断路器状态 读取失败", "断路器型号 读取失败" }, lines.Skip(50));
