@@ -36,8 +36,9 @@ namespace dalrimex
 			comboBox8.Text = data1[1];
 			comboBox4.SelectedItem = data1[2];
 			numericUpDown11.Value = decimal.Parse(data1[5]);
-			if (int.Parse(data1[6]) < comboBox2.Items.Count)
-				comboBox2.SelectedIndex = int.Parse(data1[6]);
+			int product = int.Parse(data1[6]);
+			if (product < comboBox2.Items.Count)
+				comboBox2.SelectedIndex = product;
 			numericUpDown8.Value = decimal.Parse(data1[10]);
 			// 升级数据发送线程 the sender of the upgrade frame queue
 			Thread sender = new Thread(() => RS232_DATA.Sender(rs232_data_list));

@@ -82,9 +82,10 @@ namespace dalrimex.Tests
             b.Type("textBox36", password);
             b.Click("button12");
             Assert.Equal("关闭成功", b.Text("label98"));
-            Assert.False(b.Ui(() => b.Get<CheckBox>("check_lock1").Checked || b.Get<CheckBox>("check_lock3").Checked || b.Get<CheckBox>("check_lock4").Checked));
+            Func<bool> anyLockOn = () => b.Ui(() => b.Get<CheckBox>("check_lock1").Checked || b.Get<CheckBox>("check_lock3").Checked || b.Get<CheckBox>("check_lock4").Checked);
+            Assert.False(anyLockOn());
             b.Click("button14");
-            Assert.False(b.Ui(() => b.Get<CheckBox>("check_lock1").Checked || b.Get<CheckBox>("check_lock3").Checked || b.Get<CheckBox>("check_lock4").Checked));
+            Assert.False(anyLockOn());
         }
 
         [Fact]

@@ -451,7 +451,7 @@ namespace dalrimex.Tests
             try
             {
                 LoadTable();
-                Assert.Equal(new[] { "Name", "Cell OV protection" }, b.Ui(() => new[] { b.Get<DataGridView>("dvg6").Columns[1].HeaderText, (string)b.Get<DataGridView>("dvg6")[1, 1].Value }));
+                Assert.Equal(new[] { "Name", "Cell OV protection" }, new[] { b.Ui(() => b.Get<DataGridView>("dvg6").Columns[1].HeaderText), Cell("dvg6", 1, 1) });
             }
             finally
             {
