@@ -128,6 +128,14 @@ namespace dalrimex
                             Logrecieve("RX" + datetime + "，Recieve【" + count + "】Bytes\r\n");
                             Logrecieve(recieve_id + "\r\n\r\n\r\n");
                         }
+                        // Only a whole 10-byte reply that echoes command 94 holds a lock time.
+                        if (count < 10 || buff[2] != 94)
+                        {
+                            if (comboBox3.Text.Trim() == "English")
+                                label98.Text = "Read commu lock time failed";
+                            else label98.Text = "读取通信超时上锁时间失败";
+                            break;
+                        }
                         // The lock time is big-endian in reply bytes 6 and 7. For example, 0x01
                         // and 0x2C give 300.
                         double dd = buff[7] + buff[6] * 256;

@@ -153,6 +153,13 @@ namespace dalrimex
                             Logrecieve(recieve_id + "\r\n\r\n\r\n");
                         }
 
+                        // Only a whole 10-byte reply that echoes D5 and item 0A holds the flags.
+                        if (n < 10 || buffer[2] != 0xD5 || buffer[5] != 0x0A)
+                        {
+                            if (comboBox3.Text.Trim() == "English") label98.Text = "Read " + msg + " failed";
+                            else label98.Text = "读取" + msg + " 失败";
+                            break;
+                        }
                         double temp_vuale;
 
                         // Byte 6 is the high byte and byte 7 the low byte; only the two lowest
@@ -335,6 +342,8 @@ namespace dalrimex
                 + "-" + System.DateTime.Now.Day.ToString("00") + " " + System.DateTime.Now.Hour.ToString("00") + ":"
                 + System.DateTime.Now.Minute.ToString("00") + ":" + System.DateTime.Now.Second.ToString("00") + ")";
             int k4 = 20000;
+            try
+            {
             while (true)
             {
                 if (0 == (--k4)) break;
@@ -397,6 +406,16 @@ namespace dalrimex
                     // just runs out and the timer keeps ticking.
                     return;
                 }
+            }
+            }
+            catch
+            {
+                // The port was closed or unplugged during the reset wait, which ends here.
+                timer_re.Enabled = false;
+                if (comboBox3.Text.Trim() == "English")
+                    label98.Text = "Please confirm whether the USB communication cable is normal";
+                else
+                    label98.Text = "请确认USB通讯线是否正常";
             }
         }
         #endregion

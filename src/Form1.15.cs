@@ -584,8 +584,8 @@ namespace dalrimex
                         break;
                     }
 
-                    // Any reply of 7 or more bytes is reported as success. Its content is only
-                    // logged, not checked.
+                    // A reply of 7 or more bytes is a success when it echoes the command with a zero
+                    // status byte.
                     if (rs232_njy.BytesToRead > 6)
                     {
                         int len = rs232_njy.BytesToRead;
@@ -605,6 +605,14 @@ namespace dalrimex
                             Logrecieve(recieve_id + "\r\n\r\n\r\n");
                         }
 
+                        if (Buffer[2] != 0xF8 || Buffer[4] != 0)
+                        {
+                            if (comboBox3.Text.Trim() == "English")
+                                labp_6.Text = "Set " + html1_12 + " failed";
+                            else
+                                labp_6.Text = "设置" + html1_12 + " 失败";
+                            break;
+                        }
                         if (comboBox3.Text.Trim() == "English")
                             labp_6.Text = "Set " + html1_12 + "  OK";
                         else
@@ -741,6 +749,14 @@ namespace dalrimex
                             Logrecieve(recieve_id + "\r\n\r\n\r\n");
                         }
 
+                        if (Buffer[2] != 0xFA || Buffer[4] != 0)
+                        {
+                            if (comboBox3.Text.Trim() == "English")
+                                labp_6.Text = "Set " + html1_8 + " failed";
+                            else
+                                labp_6.Text = "设置" + html1_8 + " 失败";
+                            break;
+                        }
                         if (comboBox3.Text.Trim() == "English")
                             labp_6.Text = "Set " + html1_8 + "  OK";
                         else
@@ -772,9 +788,10 @@ namespace dalrimex
         /// </summary>
         private void timer_jzA_Tick(object sender, EventArgs e)
         {
+            try
+            {
             // The value is in millivolts and is parsed again on every tick, so an edit during the
-            // run takes effect on the next cell. Non-numeric text throws here, and this handler
-            // has no catch.
+            // run takes effect on the next cell. Non-numeric text throws here, into the catch.
             int v_vol = System.Convert.ToInt16(textBox22.Text.Trim());
             // Despite its name, vol_L holds the high byte, and it is sent first. For example, 3300
             // mV gives 3300/256 = 12 (0x0C) in byte 6 and 3300%256 = 228 (0xE4) in byte 7.
@@ -811,6 +828,16 @@ namespace dalrimex
             {
                 timer_jzA.Enabled = false;
             }
+            }
+            catch
+            {
+                // A voltage or address that does not parse stops the run, once, instead of on every tick.
+                timer_jzA.Enabled = false;
+                if (comboBox3.Text.Trim() == "English")
+                    MessageBox.Show("Incorrect data entry!", "Prompt message");
+                else
+                    MessageBox.Show("数据输入有误!", "提示信息");
+            }
         }
 
         /// <summary>
@@ -819,6 +846,8 @@ namespace dalrimex
         /// </summary>
         private void timer_zjB_Tick(object sender, EventArgs e)
         {
+            try
+            {
             int v_vol = System.Convert.ToInt16(textBox40.Text.Trim());
             int vol_L = v_vol / 256;
             int vol_H = v_vol % 256;
@@ -849,6 +878,16 @@ namespace dalrimex
             if (jz_n > (int)numericUpDown34.Value)
             {
                 timer_zjB.Enabled = false;
+            }
+            }
+            catch
+            {
+                // A voltage or address that does not parse stops the run, once, instead of on every tick.
+                timer_zjB.Enabled = false;
+                if (comboBox3.Text.Trim() == "English")
+                    MessageBox.Show("Incorrect data entry!", "Prompt message");
+                else
+                    MessageBox.Show("数据输入有误!", "提示信息");
             }
         }
 
@@ -976,12 +1015,12 @@ namespace dalrimex
                         }
 
                         // Big-endian value in thousandths. For example, bytes 6..7 = 04 D2 give
-                        // 1234, shown as 1.234. It is displayed before the command byte is
-                        // checked, so a failed reply still overwrites textBox41.
+                        // 1234, shown as 1.234. It is shown only from a whole 10-byte reply that
+                        // echoes the command.
                         double num_A = (Buffer[7] + Buffer[6] * 256) / 1000.0;
-                        textBox41.Text = num_A.ToString("F3");
-                        // Only the echoed command is checked here, not the length or the checksum.
-                        if (Buffer[2] == 0xFE)
+                        if (lleren >= 10 && Buffer[2] == 0xFE) textBox41.Text = num_A.ToString("F3");
+                        // The echoed command and the length are checked here, not the checksum.
+                        if (lleren >= 10 && Buffer[2] == 0xFE)
                         {
                             if (comboBox3.Text.Trim() == "English")
                                 label98.Text = "Read charge Current sampling coefficient  OK";

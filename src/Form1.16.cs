@@ -473,8 +473,8 @@ namespace dalrimex
                 {
                     temp_data = (System.Convert.ToDouble(textBox43.Text.Trim())) * 1;
                     temp_data = Math.Round(temp_data);
-                    // Only the upper bound is checked; a negative entry passes and the byte cast
-                    // then wraps it, so -1 is sent as 0xFF.
+                    // Only the upper bound is checked here; a negative entry makes ToByte throw,
+                    // and the catch refuses it.
                     if (temp_data > 100)
                     {
                         if (comboBox3.Text.Trim() == "English")
@@ -485,7 +485,7 @@ namespace dalrimex
                     }
                     // The start percentage travels as one byte in FIN[5] and the stop percentage
                     // in FIN[6].
-                    FIN[5] = (byte)(temp_data);
+                    FIN[5] = Convert.ToByte(temp_data);
 
                     temp_data = (System.Convert.ToDouble(textBox42.Text.Trim())) * 1;
                     temp_data = Math.Round(temp_data);
@@ -497,7 +497,7 @@ namespace dalrimex
                             MessageBox.Show("Stop数据不能大于100!", "提示信息");//Stop数据不能大于100
                         return;
                     }
-                    FIN[6] = (byte)(temp_data);
+                    FIN[6] = Convert.ToByte(temp_data);
                 }
                 catch
                 {
@@ -749,8 +749,8 @@ namespace dalrimex
                 {
                     temp_data = (System.Convert.ToDouble(textBox44.Text.Trim())) * 1;
                     temp_data = Math.Round(temp_data);
-                    // Values up to 65535 fit in two bytes; a negative entry is not rejected and
-                    // its cast to byte is not defined by the range check.
+                    // Values up to 65535 fit in two bytes; a negative entry makes ToByte throw
+                    // below, and the catch refuses it.
                     if (temp_data > 65535)
                     {
                         if (comboBox3.Text.Trim() == "English")
@@ -762,7 +762,7 @@ namespace dalrimex
                     
 
                     // Big-endian split of the count: 300 becomes FIN[5] = 0x01 and FIN[6] = 0x2C.
-                    FIN[5] = (byte)(temp_data/256);
+                    FIN[5] = Convert.ToByte(Math.Floor(temp_data / 256));
                     FIN[6] = (byte)(temp_data % 256);
                     
                 }

@@ -17,9 +17,9 @@ namespace dalrimex
         {
 
 
-            // Deletion only proceeds when the typed password matches this fixed value; otherwise a
-            // localized warning is shown and nothing is sent.
-            if (text_big1.Text != "111111")
+            // Deletion only proceeds when the typed password matches the administrator password
+            // of set.txt (line 11); otherwise a localized warning is shown and nothing is sent.
+            if (text_big1.Text != admin_mima)
             {
                 if (comboBox3.Text.Trim()=="English") MessageBox.Show("Wrong Password, Please Contact Your Administrator！", "Prompt Message");
                 else MessageBox.Show("密码错误，请与管理员联系！", "提示信息");
@@ -35,8 +35,11 @@ namespace dalrimex
                 return;
             }
 
-            // The grid and save_data are reset even when no port is open, because that check comes
-            // only afterwards.
+            // com_njy of zero returns silently, with no message shown, before the grid and
+            // save_data are reset, so nothing is cleared that the board still holds.
+            if (com_njy == 0) return;
+            try
+            {
             dvg3.Columns.Clear();
             save_data = 0;
 
@@ -44,8 +47,6 @@ namespace dalrimex
             // The timestamp is taken once before sending, so the TX and RX log entries of one
             // exchange share the same time.
             time = "(" + DateTime.Now.Year.ToString("0000") + "-" + DateTime.Now.Month.ToString("00") + "-" + DateTime.Now.Day.ToString("00") + " " + DateTime.Now.Hour.ToString("00") + ":" + DateTime.Now.Minute.ToString("00") + ":" + DateTime.Now.Second.ToString("00") + ")";
-            // com_njy of zero returns silently, with no message shown.
-            if (com_njy == 0) return;
             // The array has 8 bytes, but only the first 7 form the frame and are written.
             byte[] m_tx_data = new byte[8];
             int i;
@@ -142,6 +143,12 @@ namespace dalrimex
                     break;
                 }
             }
+            }
+            catch
+            {
+                if (comboBox3.Text.Trim() == "English") MessageBox.Show("Communication error! Please check the communication line。", "Tips");
+                else MessageBox.Show("通讯有误！请检查通讯线路。", "提示信息");
+            }
         }
 
         private void but_big2_Click(object sender, EventArgs e)
@@ -162,6 +169,8 @@ namespace dalrimex
             // The time is captured once and reused for both the TX and RX log lines.
             time = "(" + DateTime.Now.Year.ToString("0000") + "-" + DateTime.Now.Month.ToString("00") + "-" + DateTime.Now.Day.ToString("00") + " " + DateTime.Now.Hour.ToString("00") + ":" + DateTime.Now.Minute.ToString("00") + ":" + DateTime.Now.Second.ToString("00") + ")";
             if (com_njy == 0) return;
+            try
+            {
             byte[] m_tx_data = new byte[9];
             int i;
             byte[] m_rx_data;
@@ -274,6 +283,12 @@ namespace dalrimex
                     return;
                 }
             }
+            }
+            catch
+            {
+                if (comboBox3.Text.Trim() == "English") MessageBox.Show("Communication error! Please check the communication line。", "Tips");
+                else MessageBox.Show("通讯有误！请检查通讯线路。", "提示信息");
+            }
         }
         private void but_big6_Click(object sender, EventArgs e)
         {
@@ -282,6 +297,8 @@ namespace dalrimex
             string time;
             time = "(" + DateTime.Now.Year.ToString("0000") + "-" + DateTime.Now.Month.ToString("00") + "-" + DateTime.Now.Day.ToString("00") + " " + DateTime.Now.Hour.ToString("00") + ":" + DateTime.Now.Minute.ToString("00") + ":" + DateTime.Now.Second.ToString("00") + ")";
             if (com_njy == 0) return;
+            try
+            {
             byte[] m_tx_data = new byte[8];
             int i;
             byte[] m_rx_data;
@@ -373,16 +390,21 @@ namespace dalrimex
                     {
                         if (comboBox3.Text == "English") lab_big4.Text = " Read Read speed failure";
                         else lab_big4.Text = "读取读取速度失败";
+                        return;
                     }
 
-                    // Offsets 6 and 7 are read big-endian even when the echo check failed, so a
-                    // wrong reply still updates the control. For example, 0x01 0xF4 gives 500.
+                    // Offsets 6 and 7 are read big-endian once the echo check passed. For
+                    // example, 0x01 0xF4 gives 500; two bytes always fit the control's 0..65535.
                     int value = m_rx_data[6]*256 +m_rx_data[7];
-                      // Assigning a value outside the control's Minimum and Maximum throws
-                      // ArgumentOutOfRangeException, and there is no try block here.
                       num_big2.Value = value;
                     return;
                 }
+            }
+            }
+            catch
+            {
+                if (comboBox3.Text.Trim() == "English") MessageBox.Show("Communication error! Please check the communication line。", "Tips");
+                else MessageBox.Show("通讯有误！请检查通讯线路。", "提示信息");
             }
         }
         private void but_big7_Click(object sender, EventArgs e)
@@ -393,6 +415,8 @@ namespace dalrimex
             string time;
             time = "(" + DateTime.Now.Year.ToString("0000") + "-" + DateTime.Now.Month.ToString("00") + "-" + DateTime.Now.Day.ToString("00") + " " + DateTime.Now.Hour.ToString("00") + ":" + DateTime.Now.Minute.ToString("00") + ":" + DateTime.Now.Second.ToString("00") + ")";
             if (com_njy == 0) return;
+            try
+            {
             byte[] m_tx_data = new byte[8];
             int i;
             byte[] m_rx_data;
@@ -481,16 +505,23 @@ namespace dalrimex
                     {
                         if (comboBox3.Text == "English") lab_big4.Text = " Read Number of records failure";
                         else lab_big4.Text = "读取记录数量失败";
+                        return;
                     }
 
 
-                    // The count is four bytes, big-endian. For example, 00 00 01 2C gives 300. If
-                    // offset 6 is 0x80 or higher, the int arithmetic wraps to a negative number.
-                    int num2 = m_rx_data[6] * 256 * 256 * 256 +m_rx_data[7] *256 * 256 +m_rx_data[8] *256 +m_rx_data[9];
-                    // The count is displayed even when the echo check above reported failure.
+                    // The count is four bytes, big-endian. For example, 00 00 01 2C gives 300. It
+                    // is taken as a long, so a count of 0x80000000 or more stays positive.
+                    long num2 = (long)m_rx_data[6] * 256 * 256 * 256 +m_rx_data[7] *256 * 256 +m_rx_data[8] *256 +m_rx_data[9];
+                    // The count is displayed only when the echo check above passed.
                     text_big2.Text = num2.ToString();
                     return;
                 }
+            }
+            }
+            catch
+            {
+                if (comboBox3.Text.Trim() == "English") MessageBox.Show("Communication error! Please check the communication line。", "Tips");
+                else MessageBox.Show("通讯有误！请检查通讯线路。", "提示信息");
             }
         }
         private void but_big8_Click(object sender, EventArgs e)
@@ -500,6 +531,8 @@ namespace dalrimex
             string time;
             time = "(" + DateTime.Now.Year.ToString("0000") + "-" + DateTime.Now.Month.ToString("00") + "-" + DateTime.Now.Day.ToString("00") + " " + DateTime.Now.Hour.ToString("00") + ":" + DateTime.Now.Minute.ToString("00") + ":" + DateTime.Now.Second.ToString("00") + ")";
             if (com_njy == 0) return;
+            try
+            {
             byte[] m_tx_data = new byte[9];
             int i;
             byte[] m_rx_data;
@@ -599,6 +632,12 @@ namespace dalrimex
                     return;
                 }
             }
+            }
+            catch
+            {
+                if (comboBox3.Text.Trim() == "English") MessageBox.Show("Communication error! Please check the communication line。", "Tips");
+                else MessageBox.Show("通讯有误！请检查通讯线路。", "提示信息");
+            }
         }
 
         private void but_big9_Click(object sender, EventArgs e)
@@ -608,6 +647,8 @@ namespace dalrimex
             string time;
             time = "(" + DateTime.Now.Year.ToString("0000") + "-" + DateTime.Now.Month.ToString("00") + "-" + DateTime.Now.Day.ToString("00") + " " + DateTime.Now.Hour.ToString("00") + ":" + DateTime.Now.Minute.ToString("00") + ":" + DateTime.Now.Second.ToString("00") + ")";
             if (com_njy == 0) return;
+            try
+            {
             byte[] m_tx_data = new byte[8];
             int i;
             byte[] m_rx_data;
@@ -696,15 +737,21 @@ namespace dalrimex
                     {
                         if (comboBox3.Text == "English") lab_big4.Text = " Read the interval time of failure";
                         else lab_big4.Text = "读取间隔时间失败";
+                        return;
                     }
 
-                    // As with read speed, the value is applied even if the echo did not match, and
-                    // an out-of-range value throws.
+                    // As with read speed, the value is applied only when the echo matched.
                     int num_int = m_rx_data[6] * 256 +  m_rx_data[7];
 
                     num_big3.Value = num_int;
                     return;
                 }
+            }
+            }
+            catch
+            {
+                if (comboBox3.Text.Trim() == "English") MessageBox.Show("Communication error! Please check the communication line。", "Tips");
+                else MessageBox.Show("通讯有误！请检查通讯线路。", "提示信息");
             }
         }
 
@@ -820,13 +867,13 @@ namespace dalrimex
                         // shown.
                         double num1 = (m_rx_data[7] + m_rx_data[6] * 256) / 1.0;
 
-                        text_bj1.Text = num1.ToString();
+                        // The number is shown only with the function byte echoed and all 10 bytes of
+                        // the reply there.
+                        if (num >= 10 && m_rx_data[2] == 0xdb) text_bj1.Text = num1.ToString();
 
 
 
-                        // The function byte is checked only after the number has already been
-                        // written to text_bj1.
-                        if (m_rx_data[2] == 0xdb)
+                        if (num >= 10 && m_rx_data[2] == 0xdb)
                         {
                             if (comboBox3.Text.Trim() == "English") lab_bj1.Text = "Read " + name + "  OK";
                             else lab_bj1.Text = "读取" + name + "成功";

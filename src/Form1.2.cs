@@ -144,6 +144,9 @@ namespace dalrimex
                         _char = "成功";
                     }
 
+                    // A reply too short to hold the sixth byte adds nothing, like an unlisted code.
+                    if (recie_len < 6)
+                        break;
                     #region 加入写入判断说明
                     // id is checked as given, spaces included, while recieve_id is still in "XX "
                     // form, so characters 15 and 16 are the sixth received byte (5 × 3 = 15).

@@ -221,6 +221,8 @@ namespace dalrimex
             if (com_njy == 0)
                 return;
             byte[] send_data = new byte[8];  // 测试数据长度
+            try
+            {
             rs232_njy.DiscardInBuffer();//清接收缓冲区
             rs232_njy.DiscardOutBuffer();//清发送缓冲区
 
@@ -266,6 +268,15 @@ namespace dalrimex
             }
 
             timer_sj2ws.Enabled = true;
+            }
+            catch
+            {
+                // A bad address or a closed port: nothing was sent, so the next stage does not start.
+                if (comboBox3.Text.Trim() == "English")
+                    label98.Text = "Please confirm whether the USB communication cable is normal";
+                else
+                    label98.Text = "请确认USB通讯线是否正常";
+            }
 
 
 

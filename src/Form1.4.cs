@@ -147,6 +147,15 @@ namespace dalrimex
                                 Logrecieve(recieve_id + "\r\n\r\n\r\n");
                             }
 
+                            // Only a whole 10-byte reply that echoes command 0xed holds the value.
+                            if (intui < 10 || recenjy[2] != 0xed)
+                            {
+                                if (comboBox3.Text.Trim() == "English")
+                                    label98.Text = "Read full charge capacity factor failed";
+                                else
+                                    label98.Text = "读取满充容量系数失败";
+                                break;
+                            }
                             double cnt;
                             // The value is big-endian with its high byte at index 6, in
                             // hundredths. Bytes 0x27 0x10 give 10000 / 100 = 100.00.
@@ -168,7 +177,7 @@ namespace dalrimex
             catch
             {
                 // Any exception in the block reaches this message, not only a serial fault. Parse
-                // errors and short replies are included.
+                // errors are included.
                 if (yuyan_cn == 1)
                     label98.Text = "电脑USB串口断开，请确认是否接触稳定！";
                 else
@@ -477,6 +486,15 @@ namespace dalrimex
                                 Logrecieve(recieve_id + "\r\n\r\n\r\n");
                             }
 
+                            // Only a whole 10-byte reply that echoes command 0xef holds the value.
+                            if (intui < 10 || recenjy[2] != 0xef)
+                            {
+                                if (comboBox3.Text.Trim() == "English")
+                                    label98.Text = "Read discharge Current sampling coefficient failed";
+                                else
+                                    label98.Text = "读取放电电流采样系数失败";
+                                break;
+                            }
                             double cnt;
                             // The value is big-endian, in thousandths. Bytes 0x03 0xE8 give 1000 /
                             // 1000 = 1.000.
@@ -857,6 +875,15 @@ namespace dalrimex
                                 Logrecieve(recieve_id + "\r\n\r\n\r\n");
                             }
 
+                            // Only a whole 10-byte reply that echoes command 0xf1 holds the value.
+                            if (intui < 10 || recenjy[2] != 0xf1)
+                            {
+                                if (comboBox3.Text.Trim() == "English")
+                                    label98.Text = "Read Heating on temperature failed";
+                                else
+                                    label98.Text = "读取加热开启温度失败";
+                                break;
+                            }
                             double cnt;
                             // The temperature is sent with an offset of 50. Bytes 0x00 0x3C give
                             // 60 - 50 = 10.
@@ -914,9 +941,10 @@ namespace dalrimex
                 try
                 {
                     // The entry is offset by 50 before sending. For example, -20 is sent as 30
-                    // (0x00 0x1E), and 10 is sent as 60.
+                    // (0x00 0x1E), and 10 is sent as 60. Below -50 it no longer fits the two
+                    // data bytes, and ToUInt16 refuses it.
                     shoudong1 = Convert.ToDouble(textBox27.Text.Trim()) + 50;
-                    shoudong1 = Math.Round(shoudong1);
+                    shoudong1 = Convert.ToUInt16(Math.Round(shoudong1));
 
                 }
                 catch

@@ -1157,10 +1157,10 @@ namespace dalrimex
 
             if (com_njy == 0) return;
 
-            // Unlike the other handlers, this one has no try block, so a port error or a short
-            // reply throws out of the click handler.
+            // A port error or a bad address lands in the catch, as in the other handlers.
             byte[] zhiling = new byte[8];
-
+            try
+            {
 
             rs232_njy.DiscardInBuffer();//清接收缓冲区
             rs232_njy.DiscardOutBuffer();//清发送缓冲区
@@ -1277,6 +1277,14 @@ namespace dalrimex
 
                     break;
                 }
+            }
+            }
+            catch
+            {
+                if (yuyan_cn == 1)
+                    label98.Text = "电脑USB串口断开，请确认是否接触稳定！";
+                else
+                    label98.Text = "Disconnect the computer USB port, make sure that the contact stability！";
             }
         }
 

@@ -146,6 +146,13 @@ namespace dalrimex
                             Logrecieve("RX" + dqsj + "，Recieve【" + tt.ToString() + "】Bytes" + "\r\n");
                             Logrecieve(recieve_id + "\r\n\r\n\r\n");
                         }
+                        // Only a whole 11-byte register reply (function 255) holds the value.
+                        if (tt < 11 || received[2] != 255)
+                        {
+                            if (comboBox3.Text.Trim() == "English") { label98.Text = "Read " + gong_neng + " failed"; }
+                            else { label98.Text = "读取" + gong_neng + " 失败"; }
+                            break;
+                        }
                         // The angle is big-endian in bytes 7 and 8, offset by 180. For example,
                         // 0x01 0x2C gives 300, minus 180, which is 120. The range is -180 to 180.
                         Double suduX = (received[8] + 256 * received[7]) * 1.0 - 180;
@@ -268,6 +275,13 @@ namespace dalrimex
                             Logrecieve("RX" + dqsj + "，Recieve【" + tt.ToString() + "】Bytes" + "\r\n");
                             Logrecieve(recieve_id + "\r\n\r\n\r\n");
                         }
+                        // Only a whole 11-byte register reply (function 255) holds the value.
+                        if (tt < 11 || received[2] != 255)
+                        {
+                            if (comboBox3.Text.Trim() == "English") { label98.Text = "Read " + gong_neng + " failed"; }
+                            else { label98.Text = "读取" + gong_neng + " 失败"; }
+                            break;
+                        }
                         // The Y angle uses an offset of 90 instead of 180. For example, 0x00 0xB4
                         // gives 180, minus 90, which is 90. The range is -90 to 90.
                         Double suduY = (received[8] + 256 * received[7]) * 1.0 - 90;
@@ -387,6 +401,13 @@ namespace dalrimex
 
                             Logrecieve("RX" + dqsj + "，Recieve【" + tt.ToString() + "】Bytes" + "\r\n");
                             Logrecieve(recieve_id + "\r\n\r\n\r\n");
+                        }
+                        // Only a whole 11-byte register reply (function 255) holds the value.
+                        if (tt < 11 || received[2] != 255)
+                        {
+                            if (comboBox3.Text.Trim() == "English") { label98.Text = "Read " + gong_neng + " failed"; }
+                            else { label98.Text = "读取" + gong_neng + " 失败"; }
+                            break;
                         }
                         // The raw value has no offset: 0 means horizontal, 1 means vertical, and
                         // anything else means other.

@@ -857,8 +857,10 @@ namespace dalrimex
             catch
             {
                 // On an exception, the status is only updated for the two known language names.
-                // Any other comboBox3 text leaves the status unchanged, and data_chg keeps its
-                // previous value.
+                // Any other comboBox3 text leaves the status unchanged. The counter is cleared as
+                // with no reply, so an earlier value is not taken as fresh.
+                data_chg = 0;
+                data_dis_flog = 0;
                 if (comboBox3.Text.Trim() == "简体中文")
                 {
                     textBox2.Text = "状态：通讯正常，数据接收有误";

@@ -362,8 +362,8 @@ private void button168_Click(object sender, EventArgs e)
                 
         /// <summary>
         /// Saves settings back into set.txt by fixed line positions. The file must already exist
-        /// and have at least 11 lines, or the read or the index assignments throw. Lines 3, 4 and
-        /// 7..9 keep their old contents. The file is read and written with the system default
+        /// and have at least 11 lines, or the read or the index assignments throw. Lines 3, 4,
+        /// 7..9 and 11 (the administrator password) keep their old contents. The file is read and written with the system default
         /// encoding.
         /// </summary>
         private void Form1_FormClosed(object sender, FormClosedEventArgs e)

@@ -4935,6 +4935,8 @@ namespace dalrimex
             timer_pack.Enabled = false;
             timer_datetime.Enabled = false;
 
+            try
+            {
             if (System.Convert.ToDouble(textBox21.Text.Trim()) < 2500)
             {
                 if (comboBox3.Text.Trim() == "English")
@@ -5044,6 +5046,14 @@ namespace dalrimex
                 else
                     jiaozhuncs_write(send_id, "第" + qq + "串单体电压" + name + "校准");   //-----校准传输
             }
+            }
+            catch
+            {
+                if (comboBox3.Text.Trim() == "English")
+                    System.Windows.Forms.MessageBox.Show("Incorrect data entry!", "Tips");
+                else
+                    System.Windows.Forms.MessageBox.Show("数据输入有误!", "提示信息");
+            }
         }
 
         private void radioButton6_Click(object sender, System.EventArgs e)
@@ -5068,6 +5078,8 @@ namespace dalrimex
             timer_pack.Enabled = false;
             timer_datetime.Enabled = false;
 
+            try
+            {
             int mc_v = System.Convert.ToInt16(textBox22.Text.Trim());
             int mc_v1 = (int)((int)mc_v / 256);
             int mc_v2 = (int)((int)mc_v % 256);
@@ -5078,6 +5090,14 @@ namespace dalrimex
             {
                 jz_n = 1;
                 timer_jzA.Enabled = true;
+            }
+            }
+            catch
+            {
+                if (comboBox3.Text.Trim() == "English")
+                    System.Windows.Forms.MessageBox.Show("Incorrect data entry!", "Tips");
+                else
+                    System.Windows.Forms.MessageBox.Show("数据输入有误!", "提示信息");
             }
         }
 
@@ -5093,6 +5113,8 @@ namespace dalrimex
             timer_pack.Enabled = false;
             timer_datetime.Enabled = false;
 
+            try
+            {
             int mc_v = System.Convert.ToInt16(textBox40.Text.Trim());
             int mc_v1 = (int)((int)mc_v / 256);
             int mc_v2 = (int)((int)mc_v % 256);
@@ -5103,6 +5125,14 @@ namespace dalrimex
             {
                 jz_n = 1;
                 timer_zjB.Enabled = true;
+            }
+            }
+            catch
+            {
+                if (comboBox3.Text.Trim() == "English")
+                    System.Windows.Forms.MessageBox.Show("Incorrect data entry!", "Tips");
+                else
+                    System.Windows.Forms.MessageBox.Show("数据输入有误!", "提示信息");
             }
         }
 
@@ -5118,6 +5148,8 @@ namespace dalrimex
             timer_pack.Enabled = false;
             timer_datetime.Enabled = false;
 
+            try
+            {
             if (System.Convert.ToDouble(textBox21.Text.Trim()) < 2500)
             {
                 if (comboBox3.Text.Trim() == "English")
@@ -5226,6 +5258,14 @@ namespace dalrimex
                     jiaozhuncs_write(send_id, "The " + qq + " Cell " + name + " calibration");   //-----校准传输
                 else
                     jiaozhuncs_write(send_id, "第" + qq + "串单体电压" + name + "校准");   //-----校准传输
+            }
+            }
+            catch
+            {
+                if (comboBox3.Text.Trim() == "English")
+                    System.Windows.Forms.MessageBox.Show("Incorrect data entry!", "Tips");
+                else
+                    System.Windows.Forms.MessageBox.Show("数据输入有误!", "提示信息");
             }
         }
         #endregion

@@ -16,6 +16,9 @@ namespace dalrimex
 {
 	public partial class Form1 : Form
 	{
+		// 管理员密码（set.txt 第 11 行）the administrator password of set.txt line 11: deleting records, writing the SN
+		string admin_mima;
+
 		public Form1()
 		{
 			InitializeComponent();
@@ -40,6 +43,7 @@ namespace dalrimex
 			if (product < comboBox2.Items.Count)
 				comboBox2.SelectedIndex = product;
 			numericUpDown8.Value = decimal.Parse(data1[10]);
+			admin_mima = data1[11];
 			// 升级数据发送线程 the sender of the upgrade frame queue
 			Thread sender = new Thread(() => RS232_DATA.Sender(rs232_data_list));
 			sender.IsBackground = true;

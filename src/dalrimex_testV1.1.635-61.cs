@@ -40,6 +40,8 @@ namespace dalrimex
 			strsss="("+DateTime.Now.Year.ToString("0000")+"-"+DateTime.Now.Month.ToString("00")+"-"+DateTime.Now.Day.ToString("00")+" "+DateTime.Now.Hour.ToString("00")+":"+DateTime.Now.Minute.ToString("00")+":"+DateTime.Now.Second.ToString("00")+")";
 			if(com_njy==0)return;
 			byte[] bytes = new byte[10];
+			try
+			{
 			rs232_njy.DiscardInBuffer();
 			rs232_njy.DiscardOutBuffer();
 			bytes[0]=(byte)baotou;  //一级从机地址
@@ -52,7 +54,7 @@ namespace dalrimex
 	
 			bytes[8]=0x0d;
 			// The board address replaces the fixed value in byte 1. A non-numeric entry makes
-			// Convert throw here.
+			// Convert throw here, and the catch reports the read as failed.
 			bytes[1]=(byte)Convert.ToInt16(comboBox10.Text.Trim());
 	   	    // The checksum covers bytes 0 to 6 and goes in byte 7. Byte 8 is the 0x0d terminator,
 	   	    // so the frame is 9 bytes.
@@ -148,6 +150,15 @@ namespace dalrimex
 	     	  }
 	     	
 	     	}
+			}
+			catch
+			{
+				// A bad address or a closed port ends this read as failed.
+				if(comboBox3.Text.Trim()=="English")
+					label98.Text="Read Nominal Capacity Failed";
+				else
+					label98.Text="读取标称容量失败";
+			}
 	     	}
 		}
 		private void textBox45_TextChanged(object sender, EventArgs e)
@@ -168,7 +179,7 @@ namespace dalrimex
 		private void button105_Click(object sender, EventArgs e)
 		{
 		
-			if(textBox13.Text!="111111")
+			if(textBox13.Text!=admin_mima)
 			{
 				if(comboBox3.Text.Trim()=="English")
 					MessageBox.Show("Wrong Password, Please Contact Your Administrator！","Prompt Message");
@@ -188,7 +199,7 @@ if(ret==DialogResult.OK)
 			
 			label98.Text="";
 			// Pauses the polling timers so they do not use the port during the write. Only
-			// timer_data is restarted afterwards.
+			// timer_data is restarted afterwards, also when the SN is refused as too long.
 			timer_data5.Enabled=false;
 			timer_data.Enabled=false;
 			timer_pcb.Enabled=false;
@@ -206,7 +217,7 @@ if(ret==DialogResult.OK)
 	              MessageBox.Show("SN_CODE MAX lenth is 35 bit!", "Demo_BMS",  MessageBoxButtons.OK,  MessageBoxIcon.Asterisk);
 		      else
 	         	  MessageBox.Show("SN码最大为35位!", "Demo_BMS",  MessageBoxButtons.OK,  MessageBoxIcon.Asterisk);
-			
+			timer_data.Enabled=true;
 		}
 		else
 		{

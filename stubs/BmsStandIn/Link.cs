@@ -23,6 +23,9 @@ namespace BmsStandIn
         /// <summary>"silent": read and log, answer nothing.</summary>
         public volatile bool Silent;
 
+        /// <summary>"short N": the next reply is cut to its first N bytes.</summary>
+        public volatile int Cut;
+
         public Link(int fd, Board board)
         {
             this.fd = fd;
@@ -76,6 +79,7 @@ namespace BmsStandIn
                 Log.Bytes("RX", frame);
                 if (Silent) continue;
                 byte[] reply = board.Handle(kind, frame);
+                if (reply != null && Cut > 0) { Array.Resize(ref reply, Math.Min(Cut, reply.Length)); Cut = 0; }
                 if (reply != null) Send(reply, "TX");
             }
         }

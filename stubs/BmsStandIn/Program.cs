@@ -6,7 +6,7 @@
 //
 // The program opens /dev/ttyUSB90 (with LD_PRELOAD=serialshim.so under mono). stdout: "READY <path>",
 // then "RX <hex>" / "TX <hex>" per frame, "# ..." notes, "OK <command>" per control command.
-// stdin, one per line: quit | clock YYYY-MM-DD HH:MM:SS | silent | talk | reject K | badsum |
+// stdin, one per line: quit | clock YYYY-MM-DD HH:MM:SS | silent | talk | short N | reject K | badsum |
 // banner | oldboot | newboot | image PATH | app (leave the bootloader now). EOF on stdin only stops the reading of commands.
 using System;
 using System.Diagnostics;
@@ -184,6 +184,7 @@ namespace BmsStandIn
                         case "clock": board.SetClock(ParseClock(arg)); break;
                         case "silent": link.Silent = true; break;
                         case "talk": link.Silent = false; break;
+                        case "short": link.Cut = int.Parse(arg, CultureInfo.InvariantCulture); break;
                         case "reject": board.RejectFrame = int.Parse(arg, CultureInfo.InvariantCulture); break;
                         case "badsum": board.BadSum = true; break;
                         case "banner": link.Banner(); break;

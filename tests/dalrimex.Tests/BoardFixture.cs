@@ -155,6 +155,31 @@ namespace dalrimex.Tests
             return Run(() => Raise(Get<Control>(button), "OnClick"), answer);
         }
 
+        /// <summary>Switches a timer on and runs its tick at once, as the timer does; returns its message box texts.</summary>
+        public List<string> Tick(string timer)
+        {
+            MethodInfo m = typeof(Form1).GetMethod(timer + "_Tick", BindingFlags.Instance | BindingFlags.NonPublic);
+            return Run(() =>
+            {
+                Get<System.Windows.Forms.Timer>(timer).Enabled = true;
+                m.Invoke(Form, new object[] { null, EventArgs.Empty });
+            });
+        }
+
+        /// <summary>Runs a with a non-numeric board address in comboBox10, then puts "1" back.</summary>
+        public void BadAddress(Action a)
+        {
+            Type("comboBox10", "x");
+            try
+            {
+                a();
+            }
+            finally
+            {
+                Type("comboBox10", "1");
+            }
+        }
+
         /// <summary>Raises a control's event as the control itself does, whichever page it is on.</summary>
         public static void Raise(Control control, string onEvent)
         {

@@ -55,6 +55,10 @@ namespace dalrimex.Tests
             Assert.Equal(new[] { BoardFixture.Frame(0x5E, 1, 0xEE, 2, 0x00, 0x7D) }, Enter("textBox8", "1.25", "button148"));
             Assert.Equal("设置满充容量系数成功", b.Text("label98"));
             Assert.Equal("1.25", Read("textBox8", "button147"));
+            // A reply cut short holds no factor: the read fails and shows nothing.
+            b.Board("short 7");
+            Assert.Equal("", Read("textBox8", "button147"));
+            Assert.Equal("读取满充容量系数失败", b.Text("label98"));
             // Writing back the value just read leaves it as it was.
             Enter("textBox8", was, "button148");
             Assert.Equal(was, Read("textBox8", "button147"));
@@ -144,6 +148,13 @@ namespace dalrimex.Tests
             Assert.Equal("读取X轴复原指标成功", b.Text("label98"));
             Assert.Equal("45", Read("textBox35", "button154"));
             Assert.Equal("读取Y轴复原指标成功", b.Text("label98"));
+            // Replies cut short hold no angle: each read fails and shows nothing.
+            b.Board("short 8");
+            Assert.Equal("", Read("comboBox16", "button152"));
+            Assert.Equal("读取X轴复原指标 失败", b.Text("label98"));
+            b.Board("short 8");
+            Assert.Equal("", Read("textBox35", "button154"));
+            Assert.Equal("读取Y轴复原指标 失败", b.Text("label98"));
             Enter("comboBox16", "0", "button151");
             Enter("textBox35", "0", "button153");
         }
@@ -157,6 +168,9 @@ namespace dalrimex.Tests
             Assert.Equal("设置安装方式成功", b.Text("label98"));
             Assert.Equal("垂直", Read("comboBox11", "button157"));
             Assert.Equal("读取安装方式成功", b.Text("label98"));
+            b.Board("short 8");
+            Assert.Equal("", Read("comboBox11", "button157"));
+            Assert.Equal("读取安装方式 失败", b.Text("label98"));
             Enter("comboBox11", "水平", "button156");
             Assert.Equal("水平", Read("comboBox11", "button157"));
         }

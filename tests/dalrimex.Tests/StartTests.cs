@@ -40,6 +40,12 @@ namespace dalrimex.Tests
             Assert.Contains("SN0123456789", b.Text("label143"));
             Assert.Equal("BMS：BMS-16S-V1.0", b.Text("textBox3"));
             Assert.Contains("16S", b.Text("label148"));
+
+            // A non-numeric board address ends the capacity read as failed.
+            b.Get<int[]>("read_t")[4] = 0;
+            b.BadAddress(() => Assert.Empty(b.Tick("timer_cap")));
+            Assert.Equal("读取标称容量失败", b.Text("label98"));
+            b.Get<int[]>("read_t")[4] = 2;
         }
 
         [Fact]
@@ -86,6 +92,9 @@ namespace dalrimex.Tests
             Assert.False(anyLockOn());
             b.Click("button14");
             Assert.False(anyLockOn());
+
+            b.BadAddress(() => Assert.Empty(b.Sent("button14")));
+            Assert.Equal("电脑USB串口断开，请确认是否接触稳定！", b.Text("label98"));
         }
 
         [Fact]
@@ -147,6 +156,12 @@ namespace dalrimex.Tests
             Assert.Equal("PASS", b.Text("label53"));
             b.Type("textBox45", "SN0123456788");
             Assert.Equal("NG", b.Text("label53"));
+
+            // An SN longer than 35 characters is refused, and the polling timer runs again.
+            b.Type("textBox45", new string('S', 36));
+            Assert.Equal(new[] { "确认要写入SN码吗？", "SN码最大为35位!" }, b.Click("button105"));
+            Assert.True(b.Ui(() => b.Get<Timer>("timer_data").Enabled));
+            b.Type("textBox45", "");
         }
 
         [Fact]

@@ -325,6 +325,11 @@ namespace dalrimex.Tests
                 Thread.Sleep(1500);
                 Assert.Empty(b.Received(before));
                 Assert.False(b.Ui(() => b.Get<Timer>("timer_jzA").Enabled));
+
+                // A voltage box emptied during the run stops it with one message.
+                b.Type("textBox22", "");
+                Assert.Equal(new[] { "数据输入有误!" }, b.Tick("timer_jzA"));
+                Assert.False(b.Ui(() => b.Get<Timer>("timer_jzA").Enabled));
             }
             finally
             {
@@ -536,6 +541,14 @@ namespace dalrimex.Tests
                 b.Click("but_big9");
                 Assert.Equal("读取间隔时间成功", b.Text("lab_big4"));
                 Assert.Equal(new[] { 25m, 30m }, b.Ui(() => new[] { speed.Value, interval.Value }));
+                // Replies cut short fail the echo check and leave both values as they are.
+                b.Board("short 5");
+                b.Click("but_big6");
+                Assert.Equal("读取读取速度失败", b.Text("lab_big4"));
+                b.Board("short 5");
+                b.Click("but_big9");
+                Assert.Equal("读取间隔时间失败", b.Text("lab_big4"));
+                Assert.Equal(new[] { 25m, 30m }, b.Ui(() => new[] { speed.Value, interval.Value }));
 
                 b.Type("text_big2", "");
                 Assert.Equal(new[] { "5E 01 D0 01 19 DE 0D" }, b.Sent("but_big7"));
@@ -583,6 +596,25 @@ namespace dalrimex.Tests
                 Assert.Equal(0, b.Ui(() => b.Get<DataGridView>("dvg3").Columns.Count));
                 b.Click("but_big7");
                 Assert.Equal("0", b.Text("text_big2"));
+
+                // The password is the administrator password of set.txt (line 11), read at the start.
+                string file = Path.Combine(b.Dir, "set.txt");
+                string[] saved = File.ReadAllLines(file);
+                try
+                {
+                    File.WriteAllLines(file, saved.Take(11).Concat(new[] { "222222" }));
+                    Assert.Equal(new[] { "密码错误，请与管理员联系！" }, b.Run(() =>
+                    {
+                        var form = new Form1();
+                        form.Controls.Find("text_big1", true)[0].Text = "111111";
+                        BoardFixture.Raise(form.Controls.Find("but_big3", true)[0], "OnClick");
+                        form.Dispose();
+                    }));
+                }
+                finally
+                {
+                    File.WriteAllLines(file, saved);
+                }
             }
             finally
             {

@@ -82,6 +82,11 @@ namespace dalrimex.Tests
         [Fact]
         public void ManualHandshakeReportsAnOldBootAndManualUnlockStartsTheTransfer()
         {
+            // With a non-numeric board address nothing is sent and the next stage does not start.
+            b.BadAddress(() => Assert.Empty(b.Sent("button114")));
+            Assert.Equal("请确认USB通讯线是否正常", b.Text("label98"));
+            Assert.False(b.Ui(() => Tm("timer_sj2ws").Enabled));
+
             byte[] expected = LoadImage(1500);
             // The handshake goes on to the unlock by itself (timer_sj3js); stopping that timer as
             // the handshake reply is read leaves the unlock to the 升级解锁 button, as by hand.
@@ -270,6 +275,12 @@ namespace dalrimex.Tests
                 Assert.Equal("读取通信超时上锁时间成功", b.Text("label98"));
                 Assert.Equal("600", b.Text("textBox23"));
                 Assert.Equal(new[] { "5E 01 EE 02 02 58 " + Chk(0x5E, 0x01, 0xEE, 0x02, 0x02, 0x58) + " 0D", "5E 01 5E 00 BC 0D" }, b.Received(mark));
+
+                // A reply cut short holds no lock time: the read fails and the box keeps its text.
+                b.Board("short 7");
+                b.Click("button173");
+                Assert.Equal("读取通信超时上锁时间失败", b.Text("label98"));
+                Assert.Equal("600", b.Text("textBox23"));
 
                 b.Type("textBox23", "abc");
                 mark = b.Lines().Length;
