@@ -1018,10 +1018,10 @@ namespace dalrimex
                         // 1234, shown as 1.234. It is shown only from a whole 10-byte reply that
                         // echoes the command.
                         double num_A = (Buffer[7] + Buffer[6] * 256) / 1000.0;
-                        if (lleren >= 10 && Buffer[2] == 0xFE) textBox41.Text = num_A.ToString("F3");
                         // The echoed command and the length are checked here, not the checksum.
                         if (lleren >= 10 && Buffer[2] == 0xFE)
                         {
+                            textBox41.Text = num_A.ToString("F3");
                             if (comboBox3.Text.Trim() == "English")
                                 label98.Text = "Read charge Current sampling coefficient  OK";
                             else

@@ -867,14 +867,13 @@ namespace dalrimex
                         // shown.
                         double num1 = (m_rx_data[7] + m_rx_data[6] * 256) / 1.0;
 
+
+
                         // The number is shown only with the function byte echoed and all 10 bytes of
                         // the reply there.
-                        if (num >= 10 && m_rx_data[2] == 0xdb) text_bj1.Text = num1.ToString();
-
-
-
                         if (num >= 10 && m_rx_data[2] == 0xdb)
                         {
+                            text_bj1.Text = num1.ToString();
                             if (comboBox3.Text.Trim() == "English") lab_bj1.Text = "Read " + name + "  OK";
                             else lab_bj1.Text = "读取" + name + "成功";
                         }
