@@ -10,7 +10,7 @@ using Timer = System.Windows.Forms.Timer;
 namespace dalrimex.Tests
 {
     /// <summary>
-    /// Jobs of Form1.4/6/7/8 against the stand-in: capacity factor, discharge coefficient, heating,
+    /// Jobs against the stand-in: capacity factor, discharge coefficient, heating,
     /// product choice, recovery angles, installation, coordinates, SN, dry contacts, compensation.
     /// </summary>
     [Collection("board")]
@@ -45,7 +45,7 @@ namespace dalrimex.Tests
             Assert.Equal(message, b.Refused(button));
         }
 
-        // ---- job 36 ------------------------------------------------------------------------------
+        // ---- full-charge capacity factor ---------------------------------------------------------
 
         [Fact]
         public void FullChargeCapacityFactorIsWrittenInHundredthsAndReadsBack()
@@ -64,7 +64,7 @@ namespace dalrimex.Tests
             Assert.Equal(was, Read("textBox8", "button147"));
         }
 
-        // ---- job 37 ------------------------------------------------------------------------------
+        // ---- discharge current coefficient -------------------------------------------------------
 
         [Fact]
         public void DischargeCurrentCoefficientIsSetThenReadBack()
@@ -76,7 +76,7 @@ namespace dalrimex.Tests
             Enter("textBox10", "1.000", "button150");
         }
 
-        // ---- job 11 ------------------------------------------------------------------------------
+        // ---- heating temperatures ----------------------------------------------------------------
 
         [Fact]
         public void HeatingOnTemperatureIsSetThenReadBack()
@@ -89,7 +89,7 @@ namespace dalrimex.Tests
             Enter("textBox27", was, "button10");
         }
 
-        // ---- job 9 -------------------------------------------------------------------------------
+        // ---- heating -----------------------------------------------------------------------------
 
         [Fact]
         public void HeatingButtonsSendTheHeaterFramesAndConfirm()
@@ -102,7 +102,7 @@ namespace dalrimex.Tests
             Assert.Equal(new[] { "5E 01 E3 01 01 F8 0D", "5E 01 E3 01 02 FA 0D" }, b.Received(mark));
         }
 
-        // ---- job 7 -------------------------------------------------------------------------------
+        // ---- product selection -------------------------------------------------------------------
 
         [Fact]
         public void ChoosingAProductShowsItsModel()
@@ -135,7 +135,7 @@ namespace dalrimex.Tests
             }
         }
 
-        // ---- job 32 ------------------------------------------------------------------------------
+        // ---- recovery angles ---------------------------------------------------------------------
 
         [Fact]
         public void RecoveryAnglesXAndYAreSetThenReadBack()
@@ -159,7 +159,7 @@ namespace dalrimex.Tests
             Enter("textBox35", "0", "button153");
         }
 
-        // ---- job 33 ------------------------------------------------------------------------------
+        // ---- installation method -----------------------------------------------------------------
 
         [Fact]
         public void InstallationMethodIsSetThenReadBack()
@@ -175,7 +175,7 @@ namespace dalrimex.Tests
             Assert.Equal("水平", Read("comboBox11", "button157"));
         }
 
-        // ---- job 34 ------------------------------------------------------------------------------
+        // ---- coordinates -------------------------------------------------------------------------
 
         [Fact]
         public void CoordinatesAreReadInTurnAndTheZAxisIsZeroed()
@@ -202,7 +202,7 @@ namespace dalrimex.Tests
             });
         }
 
-        // ---- job 19 ------------------------------------------------------------------------------
+        // ---- SN ----------------------------------------------------------------------------------
 
         [Fact]
         public void SnOfUpTo35CharactersIsWrittenAndReadBack()
@@ -225,7 +225,7 @@ namespace dalrimex.Tests
             Assert.Equal(was, Read("textBox28", "button158"));
         }
 
-        // ---- job 31 ------------------------------------------------------------------------------
+        // ---- dry contacts ------------------------------------------------------------------------
 
         [Fact]
         public void DryContactsEachSendTheirOwnCode()
@@ -240,7 +240,7 @@ namespace dalrimex.Tests
             }
         }
 
-        // ---- job 35 ------------------------------------------------------------------------------
+        // ---- cell-voltage compensation -----------------------------------------------------------
 
         [Fact]
         public void CompensationIndexAndRatioAreSetThenReadBack()
@@ -304,7 +304,7 @@ namespace dalrimex.Tests
             }
         }
 
-        // ---- job 53 and the reconnect timer (nothing in the program starts them) ----------------
+        // ---- the counter poll and the reconnect timer (nothing in the program starts them) ------
 
         [Fact]
         public void CounterPollTimerReadsTheCounterOnce()

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace dalrimex.Tests
 {
-    /// <summary>The start, the serial link and the jobs of the first pieces, against the stand-in.</summary>
+    /// <summary>The start, the serial link and the everyday jobs, against the stand-in.</summary>
     [Collection("board")]
     public class StartTests
     {

@@ -11,7 +11,7 @@ using Xunit;
 namespace dalrimex.Tests
 {
     /// <summary>
-    /// The jobs of Form1.10/11/15/16/17/18: model code, server address, barcodes, enable flags,
+    /// The jobs of model code, server address, barcodes, enable flags,
     /// pack buttons, settings 1/2, charge coefficient, batch calibration, cycles, SOC, export,
     /// parameter table, protection read, storage settings and records, parallel count.
     /// </summary>
@@ -73,7 +73,7 @@ namespace dalrimex.Tests
             return b.Ui(() => (string)b.Get<DataGridView>(grid)[column, row].Value);
         }
 
-        // ---- job 20 --------------------------------------------------------------------------
+        // ---- battery model code --------------------------------------------------------------
 
         [Fact]
         public void ModelCodeIsWrittenAndReadBackAndALongerOneIsRefused()
@@ -98,7 +98,7 @@ namespace dalrimex.Tests
             }
         }
 
-        // ---- job 22 --------------------------------------------------------------------------
+        // ---- remote server -------------------------------------------------------------------
 
         [Fact]
         public void ServerAddressAndPortAreWrittenAndReadBackAndABadOctetIsRefused()
@@ -133,7 +133,7 @@ namespace dalrimex.Tests
             }
         }
 
-        // ---- job 21 --------------------------------------------------------------------------
+        // ---- barcodes ------------------------------------------------------------------------
 
         [Fact]
         public void BarcodesAreReadAndABadChecksumIsReported()
@@ -149,7 +149,7 @@ namespace dalrimex.Tests
             Assert.Equal("校验有误", b.Text("label98"));
         }
 
-        // ---- jobs 26, 27 ---------------------------------------------------------------------
+        // ---- protection and alarm enable flags -----------------------------------------------
 
         [Fact]
         public void ProtectionAndAlarmFlagsAreWrittenAndReadBackWithSelectAll()
@@ -189,7 +189,7 @@ namespace dalrimex.Tests
             }
         }
 
-        // ---- job 39 --------------------------------------------------------------------------
+        // ---- pack selection ------------------------------------------------------------------
 
         [Fact]
         public void PackButtonSelectsThePackAndTheCountAndCyclicChoicesAreTaken()
@@ -223,7 +223,7 @@ namespace dalrimex.Tests
             }
         }
 
-        // ---- job 40 --------------------------------------------------------------------------
+        // ---- parallel battery count ----------------------------------------------------------
 
         [Fact]
         public void ParallelCountIsReadAndOnlyThatManyPackButtonsStayEnabled()
@@ -241,7 +241,7 @@ namespace dalrimex.Tests
             }
         }
 
-        // ---- jobs 41, 42 ---------------------------------------------------------------------
+        // ---- settings 1 and 2 ----------------------------------------------------------------
 
         [Fact]
         public void SettingsOneAndTwoAreWrittenAndReadBack()
@@ -270,7 +270,7 @@ namespace dalrimex.Tests
             }
         }
 
-        // ---- job 37 (charge) ----------------------------------------------------------------
+        // ---- charge current coefficient -----------------------------------------------------
 
         [Fact]
         public void ChargeCoefficientIsWrittenAndReadBackAndOutOfRangeIsRefused()
@@ -299,7 +299,7 @@ namespace dalrimex.Tests
             }
         }
 
-        // ---- job 46 --------------------------------------------------------------------------
+        // ---- batch calibration ---------------------------------------------------------------
 
         [Fact]
         public void BatchCalibrationSendsOneFramePerCellAndReportsEach()
@@ -337,7 +337,7 @@ namespace dalrimex.Tests
             }
         }
 
-        // ---- job 24 --------------------------------------------------------------------------
+        // ---- cycle count ---------------------------------------------------------------------
 
         [Fact]
         public void CycleCountIsWrittenAndReadBackAndTooLargeIsRefused()
@@ -364,7 +364,7 @@ namespace dalrimex.Tests
             }
         }
 
-        // ---- job 25 --------------------------------------------------------------------------
+        // ---- SOC thresholds ------------------------------------------------------------------
 
         [Fact]
         public void SocStartAndStopAreWrittenAndReadBackAndAbove100IsRefused()
@@ -395,7 +395,7 @@ namespace dalrimex.Tests
             }
         }
 
-        // ---- job 51 --------------------------------------------------------------------------
+        // ---- export --------------------------------------------------------------------------
 
         [Fact]
         public void ExportReportsTheEmptyTableAndWritesTheRowsOfAFilledOne()
@@ -446,7 +446,7 @@ namespace dalrimex.Tests
             }
         }
 
-        // ---- job 43 --------------------------------------------------------------------------
+        // ---- parameter table -----------------------------------------------------------------
 
         [Fact]
         public void ParameterTableLoadsTheShippedCsvIntoTheFourGrids()
@@ -477,7 +477,7 @@ namespace dalrimex.Tests
             Assert.Equal(new[] { 3.0, 4.2, 0, 1000 }, new[] { b.Get<double[]>("pr_wr_dmin2")[1], b.Get<double[]>("pr_wr_dmax2")[1], b.Get<double[]>("al_wr_dmin2")[47], b.Get<double[]>("al_wr_dmax2")[47] });
         }
 
-        // ---- job 44 --------------------------------------------------------------------------
+        // ---- protection read -----------------------------------------------------------------
 
         [Fact]
         public void ProtectionReadListsEverySlotAndCountsTheSlotsTheBoardLeavesUnanswered()
@@ -520,7 +520,7 @@ namespace dalrimex.Tests
             Assert.Equal("共读取53个参数，失败3个", b.Text("lab_tt2"));
         }
 
-        // ---- job 48 --------------------------------------------------------------------------
+        // ---- storage settings ----------------------------------------------------------------
 
         [Fact]
         public void StorageSpeedAndIntervalAreWrittenAndReadBackAndTheCountIsRead()
@@ -563,7 +563,7 @@ namespace dalrimex.Tests
             }
         }
 
-        // ---- job 49 --------------------------------------------------------------------------
+        // ---- stop reading records ------------------------------------------------------------
 
         [Fact]
         public void StopReadingRecordsStopsBothRecordTimersWithoutSending()
@@ -576,7 +576,7 @@ namespace dalrimex.Tests
             Assert.False(b.Ui(() => b.Get<Timer>("timer_Save2").Enabled || b.Get<Timer>("timer_save").Enabled));
         }
 
-        // ---- job 50 --------------------------------------------------------------------------
+        // ---- delete records ------------------------------------------------------------------
 
         [Fact]
         public void RecordsAreDeletedOnlyWithThePasswordAndConfirmation()

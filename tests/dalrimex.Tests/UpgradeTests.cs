@@ -11,7 +11,7 @@ using Timer = System.Windows.Forms.Timer;
 namespace dalrimex.Tests
 {
     /// <summary>
-    /// The firmware upgrade (job 47) and the jobs of Form1.3/12/13/14: barcodes, lock time, polling
+    /// The firmware upgrade and the jobs of barcodes, lock time, polling
     /// command, ML5238, sound/light alarm, nominal capacity read, ambient temperature protection,
     /// page changes and heating off, against the stand-in.
     /// </summary>
