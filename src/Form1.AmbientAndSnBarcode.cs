@@ -132,7 +132,6 @@ namespace dalrimex
                         str_data = str_data.Replace(" ", "");
                         str_len = str_data.Length / 2;
                         int j = 0;
-                        int k = 0;
                         for (int i = 0; i < str_len; i++)
                         {
                             buffer[i] = Convert.ToByte(str_data.Substring(j * 2, 2), 16);
@@ -285,7 +284,6 @@ namespace dalrimex
                         str_data = str_data.Replace(" ", "");
                         str_len = str_data.Length / 2;
                         int j = 0;
-                        int k = 0;
                         for (int i = 0; i < str_len; i++)
                         {
                             buffer[i] = Convert.ToByte(str_data.Substring(j * 2, 2), 16);
@@ -353,7 +351,6 @@ namespace dalrimex
                     byte[] buffer = new byte[300];
                     int bytelong1 = rs232_njy.Read(buffer, 0, n);
                     String str_data="";
-                    String str = "";
                     for (int i = 0; i < n; i++)
                     {
                         str_data = str_data + buffer[i].ToString("X2")+ " ";
@@ -361,7 +358,6 @@ namespace dalrimex
                     str_data = str_data.Replace(" ", "");
                     int str_len = str_data.Length / 2;
                     int j = 0;
-                    int k = 0;
                     for (int i = 0; i < str_len; i++)
                     {
                         buffer[i] = Convert.ToByte(str_data.Substring(j * 2, 2), 16);

@@ -410,7 +410,6 @@ namespace dalrimex
 
 
                     String responseString = "";
-                    string responseString_2 = "";
 
                     for (int i = 0; i < k; i++)
                     {
@@ -1182,7 +1181,7 @@ namespace dalrimex
 
                         double datav = (data_mb[7] + data_mb[6] * 256) * 10;
 
-                        numericUpDown35.Value = (decimal)(int)datav;
+                        numericUpDown35.Value = (int)datav;
 
 
 

@@ -44,7 +44,7 @@ namespace dalrimex
 			{
 			rs232_njy.DiscardInBuffer();
 			rs232_njy.DiscardOutBuffer();
-			bytes[0]=(byte)baotou;  //一级从机地址
+			bytes[0]=baotou;  //一级从机地址
 			bytes[1]=1;
 			bytes[2]=0xDB;
 			bytes[3]=3;
@@ -126,7 +126,7 @@ namespace dalrimex
 	           // Capacity is a big-endian 16-bit value in bytes 6 and 7, times ten. For example,
 	           // 0x01 and 0x2C give 300, shown as 3000.
 	           d=(bytes1[7]+bytes1[6]*256)*10;
-	        	 numericUpDown35.Value = (decimal)(int)d;	
+	        	 numericUpDown35.Value = (int)d;	
 	       // Byte 2 must echo the command code 0xDB. The capacity field is shown even when it does
 	       // not match.
 	       if(bytes1[2]==0xDB)
@@ -231,12 +231,12 @@ if(ret==DialogResult.OK)
 		{
 			rs232_njy.DiscardInBuffer();
 			rs232_njy.DiscardOutBuffer();
-			bytes[0]=(byte)baotou;  //一级从机地址
+			bytes[0]=baotou;  //一级从机地址
 			bytes[1]=(byte)Convert.ToInt16(comboBox10.Text.Trim());
 			bytes[2]=0xDC;
 			// The length byte counts the SN plus its '^'.
 			bytes[3]=(byte)(size_n+0x01);
-			bytes[4]=(byte)1;
+			bytes[4]=1;
 			for(int itd=0;itd<(size_n+1);itd++)
 			{
 				bytes[5+itd]=tx_sn_buffer[itd];

@@ -36,7 +36,7 @@ namespace dalrimex
                 rs232_njy.DiscardInBuffer();
                 rs232_njy.DiscardOutBuffer();
                 byte[] order1 = new byte[8];
-                order1[0] = (byte)(baotou);         //package header
+                order1[0] = baotou;         //package header
                 order1[1] = 1;                      //address
                 order1[2] = 0xed;                   //control
                 order1[3] = 0;                      //data field length
@@ -207,7 +207,7 @@ namespace dalrimex
                 rs232_njy.DiscardInBuffer();
                 rs232_njy.DiscardOutBuffer();
                 byte[] order1 = new byte[8];
-                order1[0] = (byte)(baotou);        //package header
+                order1[0] = baotou;        //package header
                 order1[1] = 1;                      //address
                 order1[2] = 0xee;                   //control
                 order1[3] = 2;                      //data field length
@@ -392,7 +392,7 @@ namespace dalrimex
                 rs232_njy.DiscardInBuffer();
                 rs232_njy.DiscardOutBuffer();
                 byte[] order1 = new byte[8];
-                order1[0] = (byte)(baotou);         //package header
+                order1[0] = baotou;         //package header
                 order1[1] = 1;                      //address
                 order1[2] = 0xef;                   //control
                 order1[3] = 0;                      //data field length
@@ -540,7 +540,7 @@ namespace dalrimex
                 rs232_njy.DiscardInBuffer();
                 rs232_njy.DiscardOutBuffer();
                 byte[] order1 = new byte[8];
-                order1[0] = (byte)(baotou);        //package header
+                order1[0] = baotou;        //package header
                 order1[1] = 1;                      //address
                 order1[2] = 0xf0;                   //control
                 order1[3] = 2;                      //data field length
@@ -782,7 +782,7 @@ namespace dalrimex
                 rs232_njy.DiscardInBuffer();
                 rs232_njy.DiscardOutBuffer();
                 byte[] order1 = new byte[8];
-                order1[0] = (byte)(baotou);         //package header
+                order1[0] = baotou;         //package header
                 order1[1] = 1;                      //address
                 order1[2] = 0xf1;                   //control
                 order1[3] = 0;                      //data field length
@@ -930,7 +930,7 @@ namespace dalrimex
                 rs232_njy.DiscardInBuffer();
                 rs232_njy.DiscardOutBuffer();
                 byte[] order1 = new byte[8];
-                order1[0] = (byte)(baotou);        //package header
+                order1[0] = baotou;        //package header
                 order1[1] = 1;                      //address
                 order1[2] = 0xf2;                   //control
                 order1[3] = 2;                      //data field length

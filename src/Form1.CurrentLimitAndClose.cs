@@ -514,7 +514,7 @@ private void button168_Click(object sender, EventArgs e)
                             sn_now = data_recieve;
                             // Results are cached per address. pack_str_data has 20 slots, so an
                             // address of 20 or more throws and lands in the catch.
-                            pack_str_data[(int)System.Convert.ToInt16(comboBox10.Text.Trim())] = data_recieve;
+                            pack_str_data[System.Convert.ToInt16(comboBox10.Text.Trim())] = data_recieve;
                             timer_bms.Enabled = true;
                             // Marks the serial number as read, so later ticks skip the query.
                             read_t[2] = 2;

@@ -375,11 +375,8 @@ namespace dalrimex
                 Text41 = "Remote server address";
             else
                 Text41 = "远程服务器地址";
-            TextBox host1 = text_ip1;
-            TextBox host2 = text_ip2;
-            TextBox host3 = text_ip3;
             // The four octet boxes are cleared first, so they stay empty when no answer arrives.
-            text_ip4.Text = host3.Text = host2.Text = host1.Text = string.Empty;
+            text_ip4.Text = text_ip3.Text = text_ip2.Text = text_ip1.Text = string.Empty;
             string time = "(" + DateTime.Now.Year.ToString("0000") + "-" + DateTime.Now.Month.ToString("00") + "-" + DateTime.Now.Day.ToString("00") + " " + DateTime.Now.Hour.ToString("00") + ":" + DateTime.Now.Minute.ToString("00") + ":" + DateTime.Now.Second.ToString("00") + ")";
             if (com_njy == 0) return;
             byte[] array = new byte[8];
@@ -828,12 +825,12 @@ namespace dalrimex
                     {
                         // The value field is four bytes. The two upper bytes are always zero, so
                         // only 16 bits of the port are carried.
-                        array[5] = (byte)((int)0 / 256);
-                        array[6] = (byte)((int)0 % 256);
+                        array[5] = (byte)(0 / 256);
+                        array[6] = (byte)(0 % 256);
                         // High byte first, matching the reader. For example, 8080 is sent as 0x1F
                         // 0x90.
-                        array[7] = (byte)((int)Convert.ToInt32(text_ip5.Text) / 256);
-                        array[8] = (byte)((int)Convert.ToInt32(text_ip5.Text) % 256);
+                        array[7] = (byte)(Convert.ToInt32(text_ip5.Text) / 256);
+                        array[8] = (byte)(Convert.ToInt32(text_ip5.Text) % 256);
                     }
                     catch
                     {

@@ -289,22 +289,22 @@ namespace dalrimex
                         // which selects item 4. An unknown code falls back to item 0.
                         switch (Buffer[7] + Buffer[6] * 256)
                         {
-                            case (UInt16)0x01:
+                            case 0x01:
                                 com_pc1.Text = com_pc1.Items[0].ToString();
                                 break;
-                            case (UInt16)0x02:
+                            case 0x02:
                                 com_pc1.Text = com_pc1.Items[1].ToString();
                                 break;
-                            case (UInt16)0x05:
+                            case 0x05:
                                 com_pc1.Text = com_pc1.Items[2].ToString();
                                 break;
-                            case (UInt16)0x08:
+                            case 0x08:
                                 com_pc1.Text = com_pc1.Items[3].ToString();
                                 break;
-                            case (UInt16)0x11:
+                            case 0x11:
                                 com_pc1.Text = com_pc1.Items[4].ToString();
                                 break;
-                            case (UInt16)0x14:
+                            case 0x14:
                                 com_pc1.Text = com_pc1.Items[5].ToString();
                                 break;
                             default:
@@ -443,10 +443,10 @@ namespace dalrimex
                         // Only codes 0x08 and 0x09 are known. Any other code shows item 0.
                         switch (Buffer[7] + Buffer[6] * 256)
                         {
-                            case (UInt16)0x08:
+                            case 0x08:
                                 com_pc2.Text = com_pc2.Items[0].ToString();
                                 break;
-                            case (UInt16)0x09:
+                            case 0x09:
                                 com_pc2.Text = com_pc2.Items[1].ToString();
                                 break;
                             default:

@@ -739,7 +739,7 @@ namespace dalrimex
                         recie_1 = 0;
                         for (i = 0; i < recie_len; i++) //数据先放到缓冲区
                         {
-                            recieve_buf_njy[i] = Convert.ToByte(string_recieve.Substring((int)(recie_1 * 2), 2), 16);
+                            recieve_buf_njy[i] = Convert.ToByte(string_recieve.Substring(recie_1 * 2, 2), 16);
                             recie_1 = recie_1 + 1;
                         }
 
@@ -881,7 +881,7 @@ namespace dalrimex
                         recie_1 = 0;
                         for (i = 0; i < recie_len; i++) //数据先放到缓冲区
                         {
-                            recieve_buf_njy[i] = Convert.ToByte(string_recieve.Substring((int)(recie_1 * 2), 2), 16);
+                            recieve_buf_njy[i] = Convert.ToByte(string_recieve.Substring(recie_1 * 2, 2), 16);
                             recie_1 = recie_1 + 1;
                         }
 
@@ -1029,7 +1029,7 @@ namespace dalrimex
                         recie_1 = 0;
                         for (i = 0; i < recie_len; i++) //数据先放到缓冲区
                         {
-                            recieve_buf_njy[i] = Convert.ToByte(string_recieve.Substring((int)(recie_1 * 2), 2), 16);
+                            recieve_buf_njy[i] = Convert.ToByte(string_recieve.Substring(recie_1 * 2, 2), 16);
                             recie_1 = recie_1 + 1;
                         }
 

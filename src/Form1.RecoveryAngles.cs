@@ -479,7 +479,7 @@ namespace dalrimex
 
                 try
                 {
-                    send[5] = (byte)(0);
+                    send[5] = 0;
                     send[6] = 0;
                     // The angle is shifted by 180 so it goes out unsigned. For example, -30
                     // becomes 150, giving bytes 0x00 0x96, and 180 becomes 360, giving bytes 0x01
@@ -637,7 +637,7 @@ namespace dalrimex
 
                 try
                 {
-                    send[5] = (byte)(0);
+                    send[5] = 0;
                     send[6] = 0;
                     // The angle is shifted by 90. For example, -90 becomes 0, giving bytes 0x00
                     // 0x00, and 45 becomes 135, giving bytes 0x00 0x87.
@@ -788,7 +788,7 @@ namespace dalrimex
                 // Assigning constants cannot throw, so this catch is never reached.
                 try
                 {
-                    send[5] = (byte)(0);
+                    send[5] = 0;
                     send[6] = 0;
                     send[7] = 0;
                     send[8] = 0;

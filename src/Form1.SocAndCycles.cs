@@ -44,7 +44,7 @@ namespace dalrimex
                 // taken as this reply.
                 rs232_njy.DiscardInBuffer();//清空串口接收缓冲区
                 rs232_njy.DiscardOutBuffer();//清空串口的发送缓冲区
-                FIN[0] = (byte)(baotou);
+                FIN[0] = baotou;
                 FIN[1] = 0x01;
                 FIN[2] = 0xff;
                 FIN[3] = 0x02;
@@ -330,7 +330,7 @@ namespace dalrimex
             {
                 rs232_njy.DiscardInBuffer();//清空串口接收缓冲区
                 rs232_njy.DiscardOutBuffer();//清空串口的发送缓冲区
-                FIN[0] = (byte)(baotou);
+                FIN[0] = baotou;
                 FIN[1] = (byte)(System.Convert.ToInt16(comboBox10.Text.Trim())); 
                 FIN[2] = 0xdb;
                 FIN[3] = 0x03;
@@ -461,7 +461,7 @@ namespace dalrimex
             {
                 rs232_njy.DiscardInBuffer();//清空串口接收缓冲区
                 rs232_njy.DiscardOutBuffer();//清空串口的发送缓冲区
-                FIN[0] = (byte)(baotou);
+                FIN[0] = baotou;
                 FIN[1] = (byte)(System.Convert.ToInt16(comboBox10.Text.Trim()));
                 FIN[2] = 0xdb;
                 FIN[3] = 0x03;
@@ -614,7 +614,7 @@ namespace dalrimex
             {
                 rs232_njy.DiscardInBuffer();//清空串口接收缓冲区
                 rs232_njy.DiscardOutBuffer();//清空串口的发送缓冲区
-                FIN[0] = (byte)(baotou);
+                FIN[0] = baotou;
                 FIN[1] = (byte)(System.Convert.ToInt16(comboBox10.Text.Trim()));
                 FIN[2] = 0xdb;
                 FIN[3] = 0x03;
@@ -737,7 +737,7 @@ namespace dalrimex
             {
                 rs232_njy.DiscardInBuffer();//清空串口接收缓冲区
                 rs232_njy.DiscardOutBuffer();//清空串口的发送缓冲区
-                FIN[0] = (byte)(baotou);
+                FIN[0] = baotou;
                 FIN[1] = (byte)(System.Convert.ToInt16(comboBox10.Text.Trim())); ;
                 FIN[2] = 0xdb;
                 FIN[3] = 0x03;

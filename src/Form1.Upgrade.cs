@@ -250,7 +250,6 @@ namespace dalrimex
             }
 
             System.Threading.Thread.Sleep(200);//睡眠200 MS
-            int timeout = 20000;
             // A short reply only sets the red light. timer_sj2ws is started whatever the outcome,
             // so the next stage runs either way.
             if (rs232_njy.BytesToRead < 3)
@@ -351,7 +350,6 @@ namespace dalrimex
                         Byte[] Recieve_data = new Byte[300];
                         int len1 = rs232_njy.Read(Recieve_data, 0, need_num2);
                         String Recieve_data_String = "";
-                        String temp1 = "";
                         for (int i = 0; i < need_num2; i++)
                         {
                             Recieve_data_String += Recieve_data[i].ToString("X2") + " ";
@@ -426,13 +424,7 @@ namespace dalrimex
                 timer_sj.Enabled = false;
                 checkBox14.Enabled = false;
 
-                Button b5_1 = button108;
-                Button b6_2 = button114;
-                Button b7_3 = button140;
-                Boolean b_1 = button112.Enabled = false;
-                b7_3.Enabled = b_1 = b_1;
-                b6_2.Enabled = b_1 = b_1;
-                b5_1.Enabled = b_1;
+                button108.Enabled = button114.Enabled = button140.Enabled = button112.Enabled = false;
                 textBox39.Text=new_flog.ToString();
                 // Stops before indexing binbuf_sj past the last frame; start_sj equal to zongbao
                 // is still let through.
@@ -575,13 +567,7 @@ namespace dalrimex
                             label98.Text = "Upgrade successful";
                         else
                             label98.Text = "升级成功";
-                        Button b5 = button108;
-                        Button b6 = button114;
-                        Button b7 = button140;
-                        Boolean b = button112.Enabled = true;
-                        b7.Enabled = b = b;
-                        b6.Enabled = b = b;
-                        b5.Enabled = b;
+                        button108.Enabled = button114.Enabled = button140.Enabled = button112.Enabled = true;
                         if (comboBox3.Text.Trim() == "English")
                             label45.Text = "EndTime：" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                         else
@@ -611,7 +597,7 @@ namespace dalrimex
                 String temp3 = "";
                 for (int i = 0; i < node.recv_data_len; i++)
                 {
-                    data[i] = (Byte)node.recv_buf[i];
+                    data[i] = node.recv_buf[i];
                     temp3 = data[i].ToString("X2");
                     recieve_id += temp3 + " ";
                 }
@@ -648,13 +634,7 @@ namespace dalrimex
                             label98.Text = "升级未达到总包数，升级失败，请重升！";
                     }
 
-                    Button b5 = button108;
-                    Button b6 = button114;
-                    Button b7 = button140;
-                    Boolean b = button112.Enabled = true;
-                    b7.Enabled = b = b;
-                    b6.Enabled = b = b;
-                    b5.Enabled = b;
+                    button108.Enabled = button114.Enabled = button140.Enabled = button112.Enabled = true;
                     if (comboBox3.Text.Trim() == "English")
                         label45.Text = "EndTime：" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     else
@@ -803,13 +783,7 @@ namespace dalrimex
             progressBar3.Value = 0;
             this.label117.Text ="0 %";
             //恢复按钮
-            Button b5_1 = button108;
-            Button b6_2 = button114;
-            Button b7_3 = button140;
-            Boolean b_1 = button112.Enabled = true;
-            b7_3.Enabled = b_1 = b_1;
-            b6_2.Enabled = b_1 = b_1;
-            b5_1.Enabled = b_1;
+            button108.Enabled = button114.Enabled = button140.Enabled = button112.Enabled = true;
             // The same reset action runs again after the timers are stopped and the buttons
             // restored, and checkBox14 is unlocked last.
             button109_Click(sender,e);
@@ -840,7 +814,6 @@ namespace dalrimex
             send_data[7] = 0x0D;   //  结尾
 
             send_id = "";
-            String temp = "";
             for (int i = 0; i < 8; i++)
             {
                 send_id += send_data[i].ToString("X2") + " ";
@@ -875,15 +848,9 @@ namespace dalrimex
             }
             else
             {
-                Button b3 = button108;
-                Button b4 = button114;
-                Button b5 = button140;
                 // The upgrade buttons are disabled while the reset reply is awaited, so no other
                 // command is written to the port at the same time.
-                Boolean b = button112.Enabled = false;
-                b5.Enabled = b = b;
-                b4.Enabled = b = b;
-                b3.Enabled = b;
+                button108.Enabled = button114.Enabled = button140.Enabled = button112.Enabled = false;
 
                 while (true)//
                 {
@@ -902,7 +869,6 @@ namespace dalrimex
                         Byte[] Recieve_data = new Byte[300];
                         int len1 = rs232_njy.Read(Recieve_data, 0, need_num2);
                         String Recieve_data_String = "";
-                        String temp1 = "";
                         for (int i = 0; i < need_num2; i++)
                         {
                             Recieve_data_String += Recieve_data[i].ToString("X2") + " ";
