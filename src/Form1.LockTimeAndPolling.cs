@@ -760,7 +760,7 @@ namespace dalrimex
             byte[] WriteBuffer = new byte[8];
             rs232_njy.DiscardInBuffer();//清空接收缓冲区
             rs232_njy.DiscardOutBuffer();//清空输出缓冲区
-            WriteBuffer[0] = 0x5E;
+            WriteBuffer[0] = baotou;
             WriteBuffer[1] = (byte)System.Convert.ToInt16(comboBox10.Text.Trim());
             // The third byte carries the package count, offset by 100 only for the old boot
             // loader. For example, 120 packages go out as 220 (0xDC) to an old boot and as 120

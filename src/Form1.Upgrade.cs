@@ -227,7 +227,7 @@ namespace dalrimex
             rs232_njy.DiscardOutBuffer();//清发送缓冲区
 
      
-            send_data[0] = 0x5E;  // 94   
+            send_data[0] = baotou;
             send_data[1] = (byte)Convert.ToInt16(comboBox10.Text.Trim());
             send_data[2] = 0x78;  // 
             send_data[3] = 0x79;  //
@@ -304,7 +304,7 @@ namespace dalrimex
                 rs232_njy.DiscardInBuffer();//清接收缓冲区
                 rs232_njy.DiscardOutBuffer();//清发送缓冲区
 
-                send_data[0] = 0x5E;  // 94   
+                send_data[0] = baotou;
                 send_data[1] = (byte)Convert.ToInt16(comboBox10.Text.Trim());
                 // The frame count has to fit in one byte. With new_flog == 1 it is offset by 100:
                 // for 120 frames the byte is 220, and 155 frames give 255, the most a byte can
@@ -449,7 +449,7 @@ namespace dalrimex
                 Byte[] send_data3 = new Byte[1028];  // 发送数组
                 rs232_njy.DiscardInBuffer();//清接收缓冲区
                 rs232_njy.DiscardOutBuffer();//清发送缓冲区
-                send_data3[0] = 0x5E;
+                send_data3[0] = baotou;
 
                 send_data3[1] = (byte)Convert.ToInt16(comboBox10.Text.Trim());
                 for (int i = 0; i < 1024; i++)
