@@ -40,7 +40,7 @@ namespace dalrimex
                 if (com_njy == 0) return;
                 // At most 20 + 8 = 28 bytes are used. The rest of the 38 stay zero and are never
                 // sent.
-                byte[] array = new byte[38];
+                byte[] send = new byte[38];
                 try
                 {
                     // Stale bytes are cleared first, so BytesToRead after the delay counts only
@@ -48,31 +48,31 @@ namespace dalrimex
                     rs232_njy.DiscardInBuffer();//清除缓冲区
                     rs232_njy.DiscardOutBuffer();
 
-                    array[0] = baotou;
+                    send[0] = baotou;
                     // The device address comes from comboBox10. If the text is not numeric,
                     // Convert throws and the catch shows the communication error.
-                    array[1] = (byte)Convert.ToInt16(comboBox10.Text.Trim());
-                    array[2] = 0xdc;
+                    send[1] = (byte)Convert.ToInt16(comboBox10.Text.Trim());
+                    send[2] = 0xdc;
                     // The length byte counts the payload including the '^'. For "ABC" it is 4.
-                    array[3] = (byte)(a + 1);//数据长度
-                    array[4] = 0x03;//命令ID
+                    send[3] = (byte)(a + 1);//数据长度
+                    send[4] = 0x03;//命令ID
                     // This copies the text and its '^', which fills offsets 5 to a+5.
                     for (int i = 0; i < a + 1; i++)
                     {
-                        array[i + 5] = f[i];
+                        send[i + 5] = f[i];
                     }
 
                     //数据校验
                     byte num_check = (byte)(a + 5 + 1);
                     // This writes the '^' again at a+5, the same byte the loop already placed
                     // there.
-                    array[a + 4 + 1] = (byte)'^';
+                    send[a + 4 + 1] = (byte)'^';
                     // The checksum covers offsets 0 to a+5, which is a+6 bytes, and is stored
                     // right after them. For a=3 it covers 9 bytes and sits at offset 9.
-                    array[a + 5 + 1] = check(array, num_check);
+                    send[a + 5 + 1] = check(send, num_check);
                     // Every frame ends in a carriage return (13). The total sent is a+8 bytes, for
                     // example 11 bytes for "ABC".
-                    array[a + 6 + 1] = 13;
+                    send[a + 6 + 1] = 13;
 
                     send_id = "";
 
@@ -80,10 +80,10 @@ namespace dalrimex
                     num_check = (byte)(a + 7 + 1);
                     for (int j = 0; j < num_check; j++)
                     {
-                        ids = array[j].ToString("X2");
+                        ids = send[j].ToString("X2");
                         send_id += ids + " ";
                     }
-                    rs232_njy.Write(array, 0, num_check);
+                    rs232_njy.Write(send, 0, num_check);
                     if (checkBox4.Checked)
                     {
                         Logsend("TX" + time + "，Sent【" + num_check.ToString() + "】Bytes" + "\r\n");
@@ -192,30 +192,30 @@ namespace dalrimex
             string time = "(" + DateTime.Now.Year.ToString("0000") + "-" + DateTime.Now.Month.ToString("00") + "-" + DateTime.Now.Day.ToString("00") + " " + DateTime.Now.Hour.ToString("00") + ":" + DateTime.Now.Minute.ToString("00") + ":" + DateTime.Now.Second.ToString("00") + ")";
 
             if (com_njy == 0) return;
-            byte[] array = new byte[10];
+            byte[] send = new byte[10];
             try
             {
                 rs232_njy.DiscardInBuffer();//清除缓冲区
                 rs232_njy.DiscardOutBuffer();
 
-                array[0] = baotou;
-                array[1] = (byte)Convert.ToInt16(comboBox10.Text.Trim());
-                array[2] = 0xdc;
+                send[0] = baotou;
+                send[1] = (byte)Convert.ToInt16(comboBox10.Text.Trim());
+                send[2] = 0xdc;
                 // The length of 3 covers the command ID plus the two zero bytes that follow it.
-                array[3] = 0x03;//数据长度
-                array[4] = 0x06;//命令ID
-                array[5] = 0x00;
-                array[6] = 0x00;
+                send[3] = 0x03;//数据长度
+                send[4] = 0x06;//命令ID
+                send[5] = 0x00;
+                send[6] = 0x00;
                 //数据校验
-                array[7] = check(array, 7);
+                send[7] = check(send, 7);
 
-                array[8] = 13;
+                send[8] = 13;
                 send_id = "";
                 string ids = "";
 
                 for (int j = 0; j < 9; j++)
                 {
-                    ids = array[j].ToString("X2");
+                    ids = send[j].ToString("X2");
                     send_id += ids + " ";
                 }
 
@@ -225,7 +225,7 @@ namespace dalrimex
                     Logsend(comboBox4.Text + ":" + send_id + "\r\n");
                 }
 
-                rs232_njy.Write(array, 0, 9);
+                rs232_njy.Write(send, 0, 9);
 
                 System.Threading.Thread.Sleep(450);   //延时
 
@@ -379,33 +379,33 @@ namespace dalrimex
             text_ip4.Text = text_ip3.Text = text_ip2.Text = text_ip1.Text = string.Empty;
             string time = "(" + DateTime.Now.Year.ToString("0000") + "-" + DateTime.Now.Month.ToString("00") + "-" + DateTime.Now.Day.ToString("00") + " " + DateTime.Now.Hour.ToString("00") + ":" + DateTime.Now.Minute.ToString("00") + ":" + DateTime.Now.Second.ToString("00") + ")";
             if (com_njy == 0) return;
-            byte[] array = new byte[8];
+            byte[] send = new byte[8];
             try
             {
                 rs232_njy.DiscardInBuffer();//清除缓冲区
                 rs232_njy.DiscardOutBuffer();
 
-                array[0] = baotou;
-                array[1] = 0x01;
+                send[0] = baotou;
+                send[1] = 0x01;
                 // 0xFF marks a read request. Byte 4 selects the item: 0x01 is the address and 0x02
                 // is the port in button83_Click.
-                array[2] = 0xFF;
-                array[3] = 0x01;
-                array[4] = 0x01;
-                array[6] = 13;
+                send[2] = 0xFF;
+                send[3] = 0x01;
+                send[4] = 0x01;
+                send[6] = 13;
                 // This overwrites the placeholder 0x01 in byte 1 with the selected device address.
                 // It must happen before the checksum.
-                array[1] = (byte)Convert.ToInt16(comboBox10.Text.Trim());
+                send[1] = (byte)Convert.ToInt16(comboBox10.Text.Trim());
                 // The checksum covers offsets 0 to 4 and goes at offset 5. The total sent is 7
                 // bytes.
-                array[5] = check(array, 5);
+                send[5] = check(send, 5);
                 send_id = "";
                 string ids = "";
                 for (int j = 0; j < 7; j++)
                 {
                     // Padding "X" output to two digits gives the same text as "X2" in the other
                     // handlers.
-                    ids = array[j].ToString("X");
+                    ids = send[j].ToString("X");
                     if (ids.Length < 2)
                         ids = "0" + ids;
                     send_id += ids + " ";
@@ -416,7 +416,7 @@ namespace dalrimex
                     Logsend("TX" + time + "，Sent【7】Bytes" + "\r\n");
                     Logsend(comboBox4.Text + ":" + send_id + "\r\n");
                 }
-                rs232_njy.Write(array, 0, 7);
+                rs232_njy.Write(send, 0, 7);
 
                 System.Threading.Thread.Sleep(450);   //延时
 
@@ -519,30 +519,30 @@ namespace dalrimex
                 Text41 = "远程服务器地址";
             string time = "(" + DateTime.Now.Year.ToString("0000") + "-" + DateTime.Now.Month.ToString("00") + "-" + DateTime.Now.Day.ToString("00") + " " + DateTime.Now.Hour.ToString("00") + ":" + DateTime.Now.Minute.ToString("00") + ":" + DateTime.Now.Second.ToString("00") + ")";
             if (com_njy == 0) return;
-            byte[] array = new byte[11];
+            byte[] send = new byte[11];
             try
             {
                 rs232_njy.DiscardInBuffer();//清除缓冲区
                 rs232_njy.DiscardOutBuffer();
 
-                array[0] = baotou;
-                array[1] = 0x01;
+                send[0] = baotou;
+                send[1] = 0x01;
                 // 0xFE marks a write request. The length of 5 is the item selector plus four value
                 // bytes.
-                array[2] = 0xFE;
-                array[3] = 0x05;
-                array[4] = 0x01;
-                array[5] = 0x00;
+                send[2] = 0xFE;
+                send[3] = 0x05;
+                send[4] = 0x01;
+                send[5] = 0x00;
 
                 {
                     try
                     {
                         // Convert.ToByte rejects text that is not numeric and values outside
                         // 0–255. The frame is then not sent.
-                        array[5] = Convert.ToByte(text_ip1.Text);
-                        array[6] = Convert.ToByte(text_ip2.Text);
-                        array[7] = Convert.ToByte(text_ip3.Text);
-                        array[8] = Convert.ToByte(text_ip4.Text);
+                        send[5] = Convert.ToByte(text_ip1.Text);
+                        send[6] = Convert.ToByte(text_ip2.Text);
+                        send[7] = Convert.ToByte(text_ip3.Text);
+                        send[8] = Convert.ToByte(text_ip4.Text);
                     }
                     catch
                     {
@@ -552,18 +552,18 @@ namespace dalrimex
                 }
 
 
-                array[10] = 13;
+                send[10] = 13;
                 // The device address replaces the placeholder only after the octets are validated,
                 // but still before the checksum is taken.
-                array[1] = (byte)Convert.ToInt16(comboBox10.Text.Trim());
+                send[1] = (byte)Convert.ToInt16(comboBox10.Text.Trim());
                 // The checksum covers offsets 0 to 8 and goes at offset 9. The frame is 11 bytes
                 // with the trailing 13.
-                array[9] = check(array, 9);
+                send[9] = check(send, 9);
                 send_id = "";
                 string ids = "";
                 for (int j = 0; j < 11; j++)
                 {
-                    ids = array[j].ToString("X2");
+                    ids = send[j].ToString("X2");
                     send_id += ids + " ";
                 }
 
@@ -572,7 +572,7 @@ namespace dalrimex
                     Logsend("TX" + time + "，Sent【11】Bytes" + "\r\n");
                     Logsend(comboBox4.Text + ":" + send_id + "\r\n");
                 }
-                rs232_njy.Write(array, 0, 11);
+                rs232_njy.Write(send, 0, 11);
 
                 System.Threading.Thread.Sleep(450);   //延时
 
@@ -678,25 +678,25 @@ namespace dalrimex
             string time = "(" + DateTime.Now.Year.ToString("0000") + "-" + DateTime.Now.Month.ToString("00") + "-" + DateTime.Now.Day.ToString("00") + " " + DateTime.Now.Hour.ToString("00") + ":" + DateTime.Now.Minute.ToString("00") + ":" + DateTime.Now.Second.ToString("00") + ")";
 
             if (com_njy == 0) return;
-            byte[] array = new byte[8];
+            byte[] send = new byte[8];
             try
             {
                 rs232_njy.DiscardInBuffer();//清除缓冲区
                 rs232_njy.DiscardOutBuffer();
 
-                array[0] = baotou;
-                array[1] = 0x01;
-                array[2] = 0xFF;
-                array[3] = 0x01;
-                array[4] = 0x02;
-                array[6] = 13;
-                array[1] = (byte)Convert.ToInt16(comboBox10.Text.Trim());
-                array[5] = check(array, 5);
+                send[0] = baotou;
+                send[1] = 0x01;
+                send[2] = 0xFF;
+                send[3] = 0x01;
+                send[4] = 0x02;
+                send[6] = 13;
+                send[1] = (byte)Convert.ToInt16(comboBox10.Text.Trim());
+                send[5] = check(send, 5);
                 send_id = "";
                 string ids = "";
                 for (int j = 0; j < 7; j++)
                 {
-                    ids = array[j].ToString("X2");
+                    ids = send[j].ToString("X2");
                     send_id += ids + " ";
                 }
 
@@ -706,7 +706,7 @@ namespace dalrimex
 
                     Logsend(comboBox4.Text + ":" + send_id + "\r\n");
                 }
-                rs232_njy.Write(array, 0, 7);
+                rs232_njy.Write(send, 0, 7);
 
                 System.Threading.Thread.Sleep(450);   //延时
 
@@ -807,30 +807,30 @@ namespace dalrimex
 
             string time = "(" + DateTime.Now.Year.ToString("0000") + "-" + DateTime.Now.Month.ToString("00") + "-" + DateTime.Now.Day.ToString("00") + " " + DateTime.Now.Hour.ToString("00") + ":" + DateTime.Now.Minute.ToString("00") + ":" + DateTime.Now.Second.ToString("00") + ")";
             if (com_njy == 0) return;
-            byte[] array = new byte[11];
+            byte[] send = new byte[11];
             try
             {
                 rs232_njy.DiscardInBuffer();//清除缓冲区
                 rs232_njy.DiscardOutBuffer();
 
-                array[0] = baotou;
-                array[1] = 0x01;
-                array[2] = 0xFE;
-                array[3] = 0x05;
-                array[4] = 0x02;
-                array[5] = 0x00;
+                send[0] = baotou;
+                send[1] = 0x01;
+                send[2] = 0xFE;
+                send[3] = 0x05;
+                send[4] = 0x02;
+                send[5] = 0x00;
 
                 {
                     try
                     {
                         // The value field is four bytes. The two upper bytes are always zero, so
                         // only 16 bits of the port are carried.
-                        array[5] = (byte)(0 / 256);
-                        array[6] = (byte)(0 % 256);
+                        send[5] = (byte)(0 / 256);
+                        send[6] = (byte)(0 % 256);
                         // High byte first, matching the reader. For example, 8080 is sent as 0x1F
                         // 0x90.
-                        array[7] = (byte)(Convert.ToInt32(text_ip5.Text) / 256);
-                        array[8] = (byte)(Convert.ToInt32(text_ip5.Text) % 256);
+                        send[7] = (byte)(Convert.ToInt32(text_ip5.Text) / 256);
+                        send[8] = (byte)(Convert.ToInt32(text_ip5.Text) % 256);
                     }
                     catch
                     {
@@ -839,16 +839,16 @@ namespace dalrimex
                     }
                 }
 
-                array[10] = 13;
+                send[10] = 13;
                 // The device address is set after the value bytes and before the checksum, the
                 // same order as in button84_Click.
-                array[1] = (byte)Convert.ToInt16(comboBox10.Text.Trim());
-                array[9] = check(array, 9);
+                send[1] = (byte)Convert.ToInt16(comboBox10.Text.Trim());
+                send[9] = check(send, 9);
                 send_id = "";
                 string ids = "";
                 for (int j = 0; j < 11; j++)
                 {
-                    ids = array[j].ToString("X2");
+                    ids = send[j].ToString("X2");
                     send_id += ids + " ";
                 }
 
@@ -858,7 +858,7 @@ namespace dalrimex
 
                     Logsend(comboBox4.Text + ":" + send_id + "\r\n");
                 }
-                rs232_njy.Write(array, 0, 11);
+                rs232_njy.Write(send, 0, 11);
 
                 System.Threading.Thread.Sleep(450);   //延时
 
