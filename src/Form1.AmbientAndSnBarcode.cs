@@ -474,7 +474,7 @@ namespace dalrimex
                 }
                 // The CRC is computed over the frame so far minus its last byte, and its four hex
                 // digits are then sent as ASCII text, not as raw bytes.
-                int crc_data = getcrc16checkcode(send_byte, send_Bytes-1);
+                int crc_data = getsum16checkcode(send_byte, send_Bytes-1);
                 byte[] str_addr1 = new byte[4];
                 str_addr1 = Encoding.ASCII.GetBytes(crc_data.ToString("X4"));
                 str_addr = str_addr1[0].ToString("X2") + str_addr1[1].ToString("X2") + str_addr1[2].ToString("X2") + str_addr1[3].ToString("X2");
@@ -650,7 +650,7 @@ namespace dalrimex
                 {
                     send_byte[j83] = Convert.ToByte(str_data.Substring(2 * j83, 2), 16);
                 }
-                int crc_data = getcrc16checkcode(send_byte, send_Bytes - 1);
+                int crc_data = getsum16checkcode(send_byte, send_Bytes - 1);
                 byte[] str_addr1 = new byte[4];
                 str_addr1 = Encoding.ASCII.GetBytes(crc_data.ToString("X4"));
                 str_addr = str_addr1[0].ToString("X2") + str_addr1[1].ToString("X2") + str_addr1[2].ToString("X2") + str_addr1[3].ToString("X2");

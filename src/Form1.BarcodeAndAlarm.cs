@@ -71,7 +71,7 @@ namespace dalrimex
 
 
 
-                int crc = getcrc16checkcode(data_list, ls_2_len - 1);
+                int crc = getsum16checkcode(data_list, ls_2_len - 1);
 
                 byte[] bytecrc = new byte[4];
                 bytecrc = System.Text.Encoding.ASCII.GetBytes(crc.ToString("X4"));

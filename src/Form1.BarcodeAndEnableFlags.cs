@@ -85,7 +85,7 @@ namespace dalrimex
                 int crc_count = 0;
                 // The count passed here is one less than the bytes filled so far. The checksum
                 // routine is given the frame without its last byte.
-                crc_count = getcrc16checkcode(send_byte, send_datalen - 1);
+                crc_count = getsum16checkcode(send_byte, send_datalen - 1);
                 // The 16-bit check value is sent as four ASCII hex characters. For example, 0x1A2B
                 // goes out as the ASCII codes of '1', 'A', '2' and 'B'.
                 temp_count = Encoding.ASCII.GetBytes(crc_count.ToString("X4"));

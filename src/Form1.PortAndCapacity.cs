@@ -233,7 +233,7 @@ namespace dalrimex
         /// The checksum of the ASCII frames: the two's complement of the 16-bit sum of buf[1..last]
         /// (everything after '~'), as the reply checks compute it.
         /// </summary>
-        private int getcrc16checkcode(byte[] buf, int last) //校验
+        private int getsum16checkcode(byte[] buf, int last) //校验
         {
             int sum = 0;
             for (int i = 1; i <= last; i++)
