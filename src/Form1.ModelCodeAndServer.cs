@@ -370,11 +370,11 @@ namespace dalrimex
             timer_pcb.Enabled = false;
             timer_cs.Enabled = false;
             timer_start.Enabled = false;
-            string Text41 = "";
+            string gong_neng = "";
             if (comboBox3.Text.Trim() == "English")
-                Text41 = "Remote server address";
+                gong_neng = "Remote server address";
             else
-                Text41 = "远程服务器地址";
+                gong_neng = "远程服务器地址";
             // The four octet boxes are cleared first, so they stay empty when no answer arrives.
             text_ip4.Text = text_ip3.Text = text_ip2.Text = text_ip1.Text = string.Empty;
             string time = "(" + DateTime.Now.Year.ToString("0000") + "-" + DateTime.Now.Month.ToString("00") + "-" + DateTime.Now.Day.ToString("00") + " " + DateTime.Now.Hour.ToString("00") + ":" + DateTime.Now.Minute.ToString("00") + ":" + DateTime.Now.Second.ToString("00") + ")";
@@ -425,9 +425,9 @@ namespace dalrimex
                 if (rs232_njy.BytesToRead < 5)
                 {
                     if (comboBox3.Text.Trim() == "English")
-                        label98.Text = "Read " + Text41 + " failed";
+                        label98.Text = "Read " + gong_neng + " failed";
                     else
-                        label98.Text = "读取" + Text41 + " 失败";
+                        label98.Text = "读取" + gong_neng + " 失败";
                     if (checkBox4.Checked)
                     {
                         Logrecieve("RX" + time + "，Recieve【0】Bytes" + "\r\n\r\n\r\n");
@@ -486,9 +486,9 @@ namespace dalrimex
                         // Success is reported whenever any bytes arrive. Header bytes are not
                         // checked here.
                         if (comboBox3.Text.Trim() == "English")
-                            label98.Text = "Read " + Text41 + "  OK";
+                            label98.Text = "Read " + gong_neng + "  OK";
                         else
-                            label98.Text = "读取" + Text41 + "成功";
+                            label98.Text = "读取" + gong_neng + "成功";
                         break;
                     }
                 }
@@ -512,11 +512,11 @@ namespace dalrimex
             timer_cs.Enabled = false;
             timer_start.Enabled = false;
 
-            string Text41 = "";
+            string gong_neng = "";
             if (comboBox3.Text.Trim() == "English")
-                Text41 = "Remote server address";
+                gong_neng = "Remote server address";
             else
-                Text41 = "远程服务器地址";
+                gong_neng = "远程服务器地址";
             string time = "(" + DateTime.Now.Year.ToString("0000") + "-" + DateTime.Now.Month.ToString("00") + "-" + DateTime.Now.Day.ToString("00") + " " + DateTime.Now.Hour.ToString("00") + ":" + DateTime.Now.Minute.ToString("00") + ":" + DateTime.Now.Second.ToString("00") + ")";
             if (com_njy == 0) return;
             byte[] send = new byte[11];
@@ -581,9 +581,9 @@ namespace dalrimex
                 if (rs232_njy.BytesToRead < 5)
                 {
                     if (comboBox3.Text.Trim() == "English")
-                        label98.Text = "Set " + Text41 + " failed";
+                        label98.Text = "Set " + gong_neng + " failed";
                     else
-                        label98.Text = "设置" + Text41 + "失败";
+                        label98.Text = "设置" + gong_neng + "失败";
                     if (checkBox4.Checked)
                     {
                         Logrecieve("RX" + time + "，Recieve【0】Bytes" + "\r\n\r\n\r\n");
@@ -636,16 +636,16 @@ namespace dalrimex
                         if ((inputBuff2[2] == 0xFe) && (inputBuff2[4] == 0x00))
                         {
                             if (comboBox3.Text.Trim() == "English")
-                                label98.Text = "Set " + Text41 + "  OK";
+                                label98.Text = "Set " + gong_neng + "  OK";
                             else
-                                label98.Text = "设置" + Text41 + "成功";
+                                label98.Text = "设置" + gong_neng + "成功";
                         }
                         else
                         {
                             if (comboBox3.Text.Trim() == "English")
-                                label98.Text = "Set " + Text41 + " failed";
+                                label98.Text = "Set " + gong_neng + " failed";
                             else
-                                label98.Text = "设置" + Text41 + "失败";
+                                label98.Text = "设置" + gong_neng + "失败";
                         }
                         break;
                     }
@@ -669,11 +669,11 @@ namespace dalrimex
             timer_cs.Enabled = false;
             timer_start.Enabled = false;
 
-            string Text41 = "";
+            string gong_neng = "";
             if (comboBox3.Text.Trim() == "English")
-                Text41 = "Remote server Port";
+                gong_neng = "Remote server Port";
             else
-                Text41 = "远程服务器端口";
+                gong_neng = "远程服务器端口";
 
             string time = "(" + DateTime.Now.Year.ToString("0000") + "-" + DateTime.Now.Month.ToString("00") + "-" + DateTime.Now.Day.ToString("00") + " " + DateTime.Now.Hour.ToString("00") + ":" + DateTime.Now.Minute.ToString("00") + ":" + DateTime.Now.Second.ToString("00") + ")";
 
@@ -715,9 +715,9 @@ namespace dalrimex
                 if (rs232_njy.BytesToRead < 5)
                 {
                     if (comboBox3.Text.Trim() == "English")
-                        label98.Text = "Read " + Text41 + " failed";
+                        label98.Text = "Read " + gong_neng + " failed";
                     else
-                        label98.Text = "读取" + Text41 + " 失败";
+                        label98.Text = "读取" + gong_neng + " 失败";
                     if (checkBox4.Checked)
                     {
                         Logrecieve("RX" + time + "，Recieve【0】Bytes" + "\r\n\r\n\r\n");
@@ -773,9 +773,9 @@ namespace dalrimex
                         // A port is always a whole number, so the double prints with no decimals.
                         text_ip5.Text = d.ToString();
                         if (comboBox3.Text.Trim() == "English")
-                            label98.Text = "Read " + Text41 + "  OK";
+                            label98.Text = "Read " + gong_neng + "  OK";
                         else
-                            label98.Text = "读取" + Text41 + "成功";
+                            label98.Text = "读取" + gong_neng + "成功";
 
                         break;
                     }
@@ -799,11 +799,11 @@ namespace dalrimex
             timer_cs.Enabled = false;
             timer_start.Enabled = false;
 
-            string Text41 = "";
+            string gong_neng = "";
             if (comboBox3.Text.Trim() == "English")
-                Text41 = "Remote server Port";
+                gong_neng = "Remote server Port";
             else
-                Text41 = "远程服务器端口";
+                gong_neng = "远程服务器端口";
 
             string time = "(" + DateTime.Now.Year.ToString("0000") + "-" + DateTime.Now.Month.ToString("00") + "-" + DateTime.Now.Day.ToString("00") + " " + DateTime.Now.Hour.ToString("00") + ":" + DateTime.Now.Minute.ToString("00") + ":" + DateTime.Now.Second.ToString("00") + ")";
             if (com_njy == 0) return;
@@ -867,9 +867,9 @@ namespace dalrimex
                 if (rs232_njy.BytesToRead < 5)
                 {
                     if (comboBox3.Text.Trim() == "English")
-                        label98.Text = "Set " + Text41 + " failed";
+                        label98.Text = "Set " + gong_neng + " failed";
                     else
-                        label98.Text = "设置" + Text41 + "失败";
+                        label98.Text = "设置" + gong_neng + "失败";
                     if (checkBox4.Checked)
                     {
                         Logrecieve("RX" + time + "，Recieve【0】Bytes" + "\r\n\r\n\r\n");
@@ -920,16 +920,16 @@ namespace dalrimex
                         if ((inputBuff2[2] == 0xFe) && (inputBuff2[4] == 0x00))
                         {
                             if (comboBox3.Text.Trim() == "English")
-                                label98.Text = "Set " + Text41 + "  OK";
+                                label98.Text = "Set " + gong_neng + "  OK";
                             else
-                                label98.Text = "设置" + Text41 + "成功";
+                                label98.Text = "设置" + gong_neng + "成功";
                         }
                         else
                         {
                             if (comboBox3.Text.Trim() == "English")
-                                label98.Text = "Set " + Text41 + " failed";
+                                label98.Text = "Set " + gong_neng + " failed";
                             else
-                                label98.Text = "设置" + Text41 + "失败";
+                                label98.Text = "设置" + gong_neng + "失败";
                         }
                         break;
                     }

@@ -511,9 +511,9 @@ namespace dalrimex
 
                     // The count is four bytes, big-endian. For example, 00 00 01 2C gives 300. It
                     // is taken as a long, so a count of 0x80000000 or more stays positive.
-                    long num2 = (long)m_rx_data[6] * 256 * 256 * 256 +m_rx_data[7] *256 * 256 +m_rx_data[8] *256 +m_rx_data[9];
+                    long record_count = (long)m_rx_data[6] * 256 * 256 * 256 +m_rx_data[7] *256 * 256 +m_rx_data[8] *256 +m_rx_data[9];
                     // The count is displayed only when the echo check above passed.
-                    text_big2.Text = num2.ToString();
+                    text_big2.Text = record_count.ToString();
                     return;
                 }
             }
@@ -865,7 +865,7 @@ namespace dalrimex
                         // The count is big-endian at offsets 6 and 7, for example 0x00 0x04 gives
                         // 4. Dividing by 1.0 only turns it into a double, so no fraction is ever
                         // shown.
-                        double num1 = (m_rx_data[7] + m_rx_data[6] * 256) / 1.0;
+                        double parallel_count = (m_rx_data[7] + m_rx_data[6] * 256) / 1.0;
 
 
 
@@ -873,7 +873,7 @@ namespace dalrimex
                         // the reply there.
                         if (num >= 10 && m_rx_data[2] == 0xdb)
                         {
-                            text_bj1.Text = num1.ToString();
+                            text_bj1.Text = parallel_count.ToString();
                             if (comboBox3.Text.Trim() == "English") lab_bj1.Text = "Read " + name + "  OK";
                             else lab_bj1.Text = "读取" + name + "成功";
                         }
